@@ -1,0 +1,37 @@
+namespace RalveLia.WebUI
+{
+	using System;
+
+	/// <summary>
+	/// Summary description for _default.
+	/// </summary>
+	public class _default : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// Put user code to initialize the page here
+			Response.Redirect("./Statistics/users.aspx");
+		}
+
+		#region Web Form Designer generated code
+
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
