@@ -15,7 +15,8 @@ namespace BusinessRules.Statistics
 		{
 			switch (viewType)
 			{
-				case StatisticsViewType.CustomUserComparison:					
+				case StatisticsViewType.MSColumn:
+				case StatisticsViewType.MSColumn2D:					
 					return GetCustomUserComparisonChartXml(userName1, userName2, comparisonType, strDWM, yValue);
 			}
 			return null;

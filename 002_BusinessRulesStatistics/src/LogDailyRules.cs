@@ -13,13 +13,13 @@ namespace BusinessRules.Statistics
 		{
 			switch (viewType)
 			{
-				case StatisticsViewType.UserActivity:
-				case StatisticsViewType.ApplicationActivity:
-				case StatisticsViewType.HostActivity:
-				case StatisticsViewType.Hardware:
-				case StatisticsViewType.Network:
-				case StatisticsViewType.ServerActivity:
-				case StatisticsViewType.Custom:
+				case StatisticsViewType.Column3D:
+				case StatisticsViewType.Column2D:
+				case StatisticsViewType.Pie3D:
+				case StatisticsViewType.Pie2D:
+				case StatisticsViewType.Doughnut:
+				case StatisticsViewType.Area3D:
+				case StatisticsViewType.Area2D:
 					return GetDailyActivityChartXml(userName, dateTime, yValue);
 			}
 			return null;

@@ -13,13 +13,13 @@ namespace BusinessRules.Statistics
 		{
 			switch (viewType)
 			{
-				case StatisticsViewType.UserActivity:
-				case StatisticsViewType.ApplicationActivity:
-				case StatisticsViewType.HostActivity:
-				case StatisticsViewType.Hardware:
-				case StatisticsViewType.Network:
-				case StatisticsViewType.ServerActivity:
-				case StatisticsViewType.Custom:
+				case StatisticsViewType.Column3D:
+				case StatisticsViewType.Column2D:
+				case StatisticsViewType.Pie3D:
+				case StatisticsViewType.Pie2D:
+				case StatisticsViewType.Doughnut:
+				case StatisticsViewType.Area3D:
+				case StatisticsViewType.Area2D:
 					return GetMonthlyActivityChartXml(userName, strMonth, yValue);
 			}
 			return null;
@@ -33,7 +33,7 @@ namespace BusinessRules.Statistics
 		{
 			switch (viewType)
 			{
-				case StatisticsViewType.UserComparison:
+				case StatisticsViewType.MSLine:
 					return LogMonthlyDAL.GetMonthlyActivityOnWeeksChartXml(userName, strMonth, yValue);
 			}
 			return null;
@@ -97,7 +97,7 @@ namespace BusinessRules.Statistics
 			{				
 				EleSet = xmlDoc.CreateElement("set");
 				EleSet.SetAttribute("name","Week " + (i+1));
-				EleSet.SetAttribute("color",StatisticsData.GetStatisticsColor(StatisticsColors.IdleTime).ToString());
+				EleSet.SetAttribute("color",StatisticsData.GetStatisticsColor(StatisticsColors.H22K).ToString());
 				EleGraph.AppendChild(EleSet);				
 
 				// Idle time is found by its position in arrApplications; the hit count at the same

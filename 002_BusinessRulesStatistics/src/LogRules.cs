@@ -127,7 +127,7 @@ namespace BusinessRules.Statistics
 							1).ToString().Replace(",",".")); //Use "." instead os ","
 						break;
 				}
-				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.Other).ToString());
+				setElement.SetAttribute("color", Common.Constants.COLORS_OTHER);
 			}
 			if(idleHits > 0)
 			{
@@ -145,7 +145,7 @@ namespace BusinessRules.Statistics
 							1).ToString().Replace(",",".")); //Use "." instead os ","
 						break;
 				}
-				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.Idle).ToString());
+				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.H22K).ToString());
 			}
 			// Double quotes become single quotes so the XML can be embedded in a double-quoted
 			// string by the caller.

@@ -15,16 +15,15 @@ namespace BusinessRules.Statistics
 			// weekday-summary and unknown views yield null.
 			switch (viewType)
 			{
-				case StatisticsViewType.Week:
-				case StatisticsViewType.Day:
-				case StatisticsViewType.Application:
-				case StatisticsViewType.AppPerDay:
-				case StatisticsViewType.SummaryTimesDay:
-				case StatisticsViewType.AppPerHour:
-				case StatisticsViewType.IdleTime:
+				case StatisticsViewType.Column3D:
+				case StatisticsViewType.Column2D:
+				case StatisticsViewType.Pie3D:
+				case StatisticsViewType.Pie2D:
+				case StatisticsViewType.Doughnut:
+				case StatisticsViewType.Area3D:
+				case StatisticsViewType.Area2D:
 					return GetWeeklyActivityChartXml(userName, strWeek, yValue);
-				case StatisticsViewType.ActiviyOnDays:
-				case StatisticsViewType.SummaryWeekDays:
+				case StatisticsViewType.MSLine:
 				default:
 					return null;
 			}
@@ -40,7 +39,7 @@ namespace BusinessRules.Statistics
 		{
 			switch (viewType)
 			{
-				case StatisticsViewType.ActiviyOnDays:
+				case StatisticsViewType.MSLine:
 					return LogWeeklyDAL.GetWeeklyActivityOnDaysChartXml(userName, strWeek, yValue);
 				default:
 					return null;
@@ -95,7 +94,7 @@ namespace BusinessRules.Statistics
 			{
 				setElement = doc.CreateElement("set");
 				setElement.SetAttribute("name", ((WeekDays)(i-1)).ToString());
-				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.Idle).ToString());
+				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.H22K).ToString());
 				graphElement.AppendChild(setElement);
 				foreach (LogData logData in arrLogData)
 				{

@@ -55,7 +55,7 @@ namespace BusinessRules.Statistics
 							// zero total gives a non-number instead of throwing.
 							objRReport.Value = System.Math.Round((float)(100 * (int)logData.arrAppHits[logData.arrApplications.IndexOf(appName)]) / logData.nTotalHits, 1).ToString().Replace(",",".");
 							break;
-						case YAxisValue.Time:
+						case YAxisValue.Hours:
 							// Time is split in proportion to hits and divided by 60 before it is
 							// formatted. For example, 30 hits out of 120 with a total time of 7200
 							// gives 1800, then 30.
@@ -83,7 +83,7 @@ namespace BusinessRules.Statistics
 						// shares the same total-hits denominator.
 						objRReport.Value = System.Math.Round((float)(100 * (int)idleTotal) / logData.nTotalHits, 1).ToString().Replace(",",".");
 						break;
-					case YAxisValue.Time:
+					case YAxisValue.Hours:
 						objRReport.Value = Common.Utils.DateTime.GetChartTime((((int)idleTotal * logData.nTotalTime) / (float)logData.nTotalHits) / 60F);
 						break;
 				}
@@ -150,7 +150,7 @@ namespace BusinessRules.Statistics
 									case YAxisValue.Percentage:
 										appDayValue = "0";
 										break;
-									case YAxisValue.Time:
+									case YAxisValue.Hours:
 										appDayValue = "0:00";
 										break;
 								}
@@ -162,7 +162,7 @@ namespace BusinessRules.Statistics
 								case YAxisValue.Percentage:
 									appDayValue = System.Math.Round((float)(100 * (int)logData.arrAppHits[appPosition]) / logData.nTotalHits, 1).ToString().Replace(",",".");
 									break;
-								case YAxisValue.Time:
+								case YAxisValue.Hours:
 									appDayValue = Common.Utils.DateTime.GetChartTime(((int)logData.arrAppHits[appPosition] * logData.nTotalTime) / (float)logData.nTotalHits / 60F);
 									break;
 							}
@@ -246,7 +246,7 @@ namespace BusinessRules.Statistics
 								case YAxisValue.Percentage:
 									appDayValue = "0";
 									break;
-								case YAxisValue.Time:
+								case YAxisValue.Hours:
 									appDayValue = "0:00";
 									break;
 							}
@@ -258,7 +258,7 @@ namespace BusinessRules.Statistics
 							case YAxisValue.Percentage:
 								appDayValue = System.Math.Round((float)(100 * (int)logData.arrAppHits[appPosition]) / logData.nTotalHits, 1).ToString().Replace(",",".");
 								break;
-							case YAxisValue.Time:
+							case YAxisValue.Hours:
 								appDayValue = Common.Utils.DateTime.GetChartTime(((int)logData.arrAppHits[appPosition] * logData.nTotalTime) / (float)logData.nTotalHits / 60F);
 								break;
 						}
@@ -334,7 +334,7 @@ namespace BusinessRules.Statistics
 							case YAxisValue.Percentage:
 								appWeekValue = "0";
 								break;
-							case YAxisValue.Time:
+							case YAxisValue.Hours:
 								appWeekValue = "0:00";
 								break;
 						}
@@ -346,7 +346,7 @@ namespace BusinessRules.Statistics
 						case YAxisValue.Percentage:
 							appWeekValue = System.Math.Round(((float)100 * (int)((LogData)arrMonthlyData[appWeek]).arrAppHits[appPosition]) / ((LogData)arrMonthlyData[appWeek]).nTotalHits, 1).ToString().Replace(",",".");
 							break;
-						case YAxisValue.Time:
+						case YAxisValue.Hours:
 							appWeekValue = Common.Utils.DateTime.GetChartTime((((int)((LogData)arrMonthlyData[appWeek]).arrAppHits[appPosition] * ((LogData)arrMonthlyData[appWeek]).nTotalTime) / (float)((LogData)arrMonthlyData[appWeek]).nTotalHits) / 60F);
 							break;
 					}
@@ -413,7 +413,7 @@ namespace BusinessRules.Statistics
 						case YAxisValue.Percentage:
 							appWeekValue = "0";
 							break;
-						case YAxisValue.Time:
+						case YAxisValue.Hours:
 							appWeekValue = "0:00";
 							break;
 					}
@@ -425,7 +425,7 @@ namespace BusinessRules.Statistics
 					case YAxisValue.Percentage:
 						appWeekValue = System.Math.Round(((float)100 * (int)((LogData)arrMonthlyData[appWeek]).arrAppHits[appPosition]) / ((LogData)arrMonthlyData[appWeek]).nTotalHits, 1).ToString().Replace(",",".");
 						break;
-					case YAxisValue.Time:
+					case YAxisValue.Hours:
 						appWeekValue = Common.Utils.DateTime.GetChartTime((((int)((LogData)arrMonthlyData[appWeek]).arrAppHits[appPosition] * ((LogData)arrMonthlyData[appWeek]).nTotalTime) / (float)((LogData)arrMonthlyData[appWeek]).nTotalHits) / 60F);
 						break;
 				}
@@ -518,7 +518,7 @@ namespace BusinessRules.Statistics
 					case YAxisValue.Percentage:
 						objCCReport.ValueUser1 = System.Math.Round((float)(100 * (int)log1.arrAppHits[appPosition]) / log1.nTotalHits , 1).ToString().Replace(",",".");
 						break;
-					case YAxisValue.Time:
+					case YAxisValue.Hours:
 						objCCReport.ValueUser1 = Common.Utils.DateTime.GetChartTime(((int)log1.arrAppHits[appPosition] * log1.nTotalTime) / (float)log1.nTotalHits / 60F);
 						break;
 				}
@@ -535,7 +535,7 @@ namespace BusinessRules.Statistics
 						case YAxisValue.Percentage:
 							objCCReport.ValueUser2 = "0";
 							break;
-						case YAxisValue.Time:
+						case YAxisValue.Hours:
 							objCCReport.ValueUser2 = "0:00";
 							break;
 					}
@@ -548,7 +548,7 @@ namespace BusinessRules.Statistics
 					case YAxisValue.Percentage:
 						objCCReport.ValueUser2 = System.Math.Round((float)(100 * (int)log2.arrAppHits[appPosition]) / log2.nTotalHits , 1).ToString().Replace(",",".");
 						break;
-					case YAxisValue.Time:
+					case YAxisValue.Hours:
 						objCCReport.ValueUser2 = Common.Utils.DateTime.GetChartTime(((int)log2.arrAppHits[appPosition] * log2.nTotalTime) / (float)log2.nTotalHits / 60F);
 						break;
 				}

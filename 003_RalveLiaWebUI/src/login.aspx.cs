@@ -143,7 +143,7 @@ namespace RalveLia.WebUI
 
 				/// add the rights to the Session Object
 				Session["CRights"] = user.Rights;
-				if (user.Rights == UserRights.All)
+				if (user.Rights == UserRights.Admin)
 					Session["CRightsUsers"] = "ALL";
 				else
 					Session["CRightsUsers"] = user.RightsUsers;

@@ -77,7 +77,7 @@ namespace BusinessFacade.Statistics
 		{
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
-				case StatisticsChartType.DailyActivity:
+				case StatisticsChartType.DailyActivityChart:
 					return BusinessRules.Statistics.LogDailyRules.GetDailyActivityChartXml(
 						userName, dateTime, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:
@@ -93,13 +93,13 @@ namespace BusinessFacade.Statistics
 		{
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
-				case StatisticsChartType.WeeklyActivity:
+				case StatisticsChartType.WeeklyActivityChartAggregate:
 					return BusinessRules.Statistics.LogWeeklyRules.GetWeeklyActivityChartXml(
 						userName, strWeek, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.WeeklyActivityOnDays:
+				case StatisticsChartType.WeeklyActivityChartOnDays:
 					return BusinessRules.Statistics.LogWeeklyRules.GetWeeklyActivityOnDaysChartXml(
 						userName, strWeek, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.WeeklyIdleTimeOnDays:
+				case StatisticsChartType.WeeklyIdleTimeChart:
 					return BusinessRules.Statistics.LogWeeklyRules.GetWeeklyIdleTimeChartXml(
 						userName, strWeek, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:
@@ -115,13 +115,13 @@ namespace BusinessFacade.Statistics
 		{
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
-				case StatisticsChartType.MonthlyActivity:
+				case StatisticsChartType.MontlyActivityChartAggregate:
 					return BusinessRules.Statistics.LogMonthlyRules.GetMonthlyActivityChartXml(
 						userName, strMonth, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.MonthlyActivityOnWeeks:
+				case StatisticsChartType.MontlyActivityChartOnWeeks:
 					return BusinessRules.Statistics.LogMonthlyRules.GetMonthlyActivityOnWeeksChartXml(
 						userName, strMonth, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.MonthlyIdleTimeOnWeeks:
+				case StatisticsChartType.MontlyIdleTimeChart:
 					return BusinessRules.Statistics.LogMonthlyRules.GetMonthlyIdleTimeChartXml(
 						userName, strMonth, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:

@@ -21,12 +21,12 @@ namespace BusinessFacade.Statistics
 		{
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
-				case StatisticsChartType.DailyActivity:
-					return ReportRules.GetActivityReportData(userName, dateTime, StatisticsType.DailyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.WeeklyActivity:
-					return ReportRules.GetActivityReportData(userName, dateTime, StatisticsType.WeeklyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.MonthlyActivity:
-					return ReportRules.GetActivityReportData(userName, dateTime, StatisticsType.MonthlyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.DailyActivityChart:
+					return ReportRules.GetActivityReportData(userName, dateTime, StatisticsType.Daily, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.WeeklyActivityChartAggregate:
+					return ReportRules.GetActivityReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.MontlyActivityChartAggregate:
+					return ReportRules.GetActivityReportData(userName, dateTime, StatisticsType.Monthly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:
 					return null;
 			}
@@ -34,17 +34,17 @@ namespace BusinessFacade.Statistics
 
 		/// <summary>
 		/// Handles only the weekly on-days chart types. Both cases pass
-		/// StatisticsType.WeeklyActivity, and idle time is told apart by which ReportRules method
+		/// StatisticsType.Weekly, and idle time is told apart by which ReportRules method
 		/// is called.
 		/// </summary>
 		public static StatisticsActivityOnDaysReportCollection GetActivityOnDaysReportData(string userName, string dateTime, string statisicsType, string viewType, string yValue)
 		{
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
-				case StatisticsChartType.WeeklyIdleTimeOnDays:
-					return ReportRules.GetIdleTimeOnDaysReportData(userName, dateTime, StatisticsType.WeeklyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.WeeklyActivityOnDays:
-					return ReportRules.GetActivityOnDaysReportData(userName, dateTime, StatisticsType.WeeklyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.WeeklyIdleTimeChart:
+					return ReportRules.GetIdleTimeOnDaysReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.WeeklyActivityChartOnDays:
+					return ReportRules.GetActivityOnDaysReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:
 					return null;
 			}
@@ -58,10 +58,10 @@ namespace BusinessFacade.Statistics
 		{
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
-				case StatisticsChartType.MonthlyIdleTimeOnWeeks:
-					return ReportRules.GetIdleTimeOnWeeksReportData(userName, dateTime, StatisticsType.WeeklyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
-				case StatisticsChartType.MonthlyActivityOnWeeks:
-					return ReportRules.GetActivityOnWeeksReportData(userName, dateTime, StatisticsType.WeeklyActivity, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.MontlyIdleTimeChart:
+					return ReportRules.GetIdleTimeOnWeeksReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+				case StatisticsChartType.MontlyActivityChartOnWeeks:
+					return ReportRules.GetActivityOnWeeksReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:
 					return null;
 			}

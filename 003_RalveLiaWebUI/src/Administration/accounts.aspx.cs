@@ -1,11 +1,11 @@
 namespace RalveLia.WebUI.Administration
 {
 	using System;
-	using RalveLia.BusinessFacade.Administration;
+	using BusinessFacade.Administration;
 	using System.Web.UI.WebControls;
-	using RalveLia.Common.Data;
+	using Common.Data;
 	using System.Web.Security;
-    using RalveLia.SystemFramework;
+    using SystemFramework;
 
 	/// <summary>
 	/// Summary description for accounts.
@@ -55,7 +55,7 @@ namespace RalveLia.WebUI.Administration
                 return;
             }
 
-            if (Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Administrator.ToString())
+            if (Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Admin.ToString())
             {//not administrator
                 Response.Redirect("norights.aspx");
             }

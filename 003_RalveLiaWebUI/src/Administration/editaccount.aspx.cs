@@ -1,11 +1,11 @@
 namespace RalveLia.WebUI.Administration
 {
 	using System;
-	using RalveLia.BusinessFacade.Administration;
+	using BusinessFacade.Administration;
     using System.Web.UI.WebControls;
 	using System.Web.Security;
-    using RalveLia.Common.Data;
-    using RalveLia.SystemFramework;
+    using Common.Data;
+    using SystemFramework;
     using System.Xml;
     using obout_ASPTreeView_2_NET;
     using BusinessFacade.Statistics;
@@ -92,7 +92,7 @@ namespace RalveLia.WebUI.Administration
             catch { }
 
             
-            if (Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Administrator.ToString())
+            if (Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Admin.ToString())
             {//not administrator
                 Response.Redirect("norights.aspx");
             }

@@ -4,9 +4,9 @@ namespace RalveLia.WebUI.Administration
 	using obout_ASPTreeView_2_NET;
 	using System.Web.Security;
     using System.Xml;
-    using RalveLia.BusinessFacade.Administration;
-    using RalveLia.Common.Data;
-    using RalveLia.SystemFramework;
+    using BusinessFacade.Administration;
+    using Common.Data;
+    using SystemFramework;
 
 	/// <summary>
 	/// Summary description for groups.
@@ -46,7 +46,7 @@ namespace RalveLia.WebUI.Administration
                 return;
             }
 
-            if (Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Administrator.ToString())
+            if (Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Admin.ToString())
             {//not administrator
                 Response.Redirect("norights.aspx");
                 return;

@@ -59,7 +59,7 @@ namespace RalveLia.WebUI.Administration
 			{}
 
 			// instantiate and check if it's an administrator that is logged on
-			if(Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Administrator.ToString())
+			if(Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Admin.ToString())
 			{
 				Response.Redirect("norights.aspx");
 			}

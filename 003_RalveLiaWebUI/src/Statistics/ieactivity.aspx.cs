@@ -13,11 +13,9 @@ using System.Web.UI.HtmlControls;
 
 using Common;
 using Common.Data;
-using Common.Statistics;
 using SystemFramework;
 using BusinessFacade;
 using BusinessFacade.Statistics ;
-using BusinessFacade.Management ;
 using RalveLia.WebUI.Base;
 
 namespace RalveLia.WebUI.Statistics
@@ -347,7 +345,7 @@ namespace RalveLia.WebUI.Statistics
 				pnl = (Panel) e.Item.Cells[4].Controls[1];
 				if (nMaxTime != 0)
 					pnl.Width = new System.Web.UI.WebControls.Unit(Math.Round(((dTime * 180) / nMaxTime),0));
-				pnl.BackColor = System.Drawing.ColorTranslator.FromHtml(  StatisticsData.GetStatisticsColor(StatisticsColors.Color1));
+				pnl.BackColor = System.Drawing.ColorTranslator.FromHtml(  StatisticsData.GetStatisticsColor(StatisticsColors.H2K));
 	
 				strURL =((HyperLink) e.Item.Cells[1].Controls[0]).Text;
 
@@ -357,7 +355,7 @@ namespace RalveLia.WebUI.Statistics
 					((HyperLink) e.Item.Cells[1].Controls[0]).Text= strURL.Remove(70,strURL.Length- 70) + "...";
 
 
-				if (e.Item.Cells[5].Text == BrowserType.Explorer.ToString())
+				if (e.Item.Cells[5].Text == BrowserType.IExplorer.ToString())
 				{
 					img.ImageUrl = "..//images//msie.jpg";
 					img.ToolTip = "Internet Explorer";

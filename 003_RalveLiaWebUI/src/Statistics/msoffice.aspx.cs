@@ -293,7 +293,7 @@ namespace RalveLia.WebUI.Statistics
 				p = (Panel)e.Item.Cells[4].Controls[1];
 				if (nMaxTime != 0)
 					p.Width = Unit.Parse (Math.Round(nCurrentTime * 180 / nMaxTime,0).ToString());
-				p.BackColor = System.Drawing.ColorTranslator.FromHtml (StatisticsData.GetStatisticsColor (StatisticsColors.ColorData));;
+				p.BackColor = System.Drawing.ColorTranslator.FromHtml (StatisticsData.GetStatisticsColor (StatisticsColors.H2K));;
 
 				// add document symbol
 				string strTemp = ((HyperLink)e.Item.Cells[1].Controls[0]).Text;
@@ -302,32 +302,32 @@ namespace RalveLia.WebUI.Statistics
 					((HyperLink)e.Item.Cells[1].Controls[0]).Text = strTemp.Remove(70, strTemp.Length - 70) + "...";
 				((HyperLink)e.Item.Cells[1].Controls[0]).NavigateUrl = "";
 
-				if (e.Item.Cells[5].Text == DocumentType.MSWord.ToString()) 
+				if (e.Item.Cells[5].Text == DocumentType.Word.ToString()) 
 				{
 					i.ImageUrl = "..//images//doc.jpg";
 					i.ToolTip = "Microsoft Word";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSPowerPoint.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.PowerPoint.ToString()) 
 				{
 					i.ImageUrl = "..//images//pnt.jpg";
 					i.ToolTip = "Microsoft Power Point";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSExcel.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.Excel.ToString()) 
 				{
 					i.ImageUrl = "..//images//xls.jpg";
 					i.ToolTip = "Microsoft Excel";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.Acrobat.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.AdobePDF.ToString()) 
 				{
 					i.ImageUrl = "..//images//pdf.jpg";
 					i.ToolTip = "Adobe Acrobat";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSAccess.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.Access.ToString()) 
 				{
 					i.ImageUrl = "..//images//access.jpg";
 					i.ToolTip = "Microsoft Access";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSProject.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.Project.ToString()) 
 				{
 					i.ImageUrl = "..//images//project.jpg";
 					i.ToolTip = "Microsoft Project";
@@ -337,22 +337,22 @@ namespace RalveLia.WebUI.Statistics
 					i.ImageUrl = "..//images//notepad.jpg";
 					i.ToolTip = "Notepad";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.Wordpad.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.WordPad.ToString()) 
 				{
 					i.ImageUrl = "..//images//wordpad.jpg";
 					i.ToolTip = "WordPad";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSFrontPage.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.FrontPage.ToString()) 
 				{
 					i.ImageUrl = "..//images//frontpage.jpg";
 					i.ToolTip = "Microsoft FrontPage";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSVisio.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.Visio.ToString()) 
 				{
 					i.ImageUrl = "..//images//visio.jpg";
 					i.ToolTip = "Microsoft Visio";
 				}
-				else if (e.Item.Cells[5].Text == DocumentType.MSOutlookExpress.ToString()) 
+				else if (e.Item.Cells[5].Text == DocumentType.OutlookExpress.ToString()) 
 				{
 					i.ImageUrl = "..//images//outlookexpress.jpg";
 					i.ToolTip = "OutlookExpress";

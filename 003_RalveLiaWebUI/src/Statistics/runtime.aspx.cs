@@ -6,12 +6,10 @@ namespace RalveLia.WebUI.Statistics
 	using System.Web.UI.WebControls;
 	using System.Web.UI;
 	using System.Collections;
-	using RalveLia.WebUI.Controls;
 	using BusinessFacade;
 	using BusinessFacade.Statistics;
 	using Common.Data;
 	using SystemFramework;
-	using SystemFramework.Utilities;
 
 	public class runtime : RalveLia.WebUI.Base.BasePage
 	{
@@ -35,6 +33,13 @@ namespace RalveLia.WebUI.Statistics
 		protected System.Web.UI.WebControls.Label lblInclude;
 
 		private static double nMaxTime = 0;
+		private static Hashtable mapPeriodAndIndex;
+
+		private class PeriodsFilter
+		{
+			public const int YESTERDAY = 0, TODAY = 1, LAST_WEEK = 2, LAST_FOURTEEN = 3, LAST_MONTH = 4, LAST_TWO_MONTHS = 5,
+				LAST_THREE_MONTHS = 6, LAST_SIX_MONTHS = 7, LAST_YEAR = 8, CUSTOM_RANGE = 9, THIS_WEEK = 10, PREVIOUS_WEEK = 11;
+		}
 		private LogManager logManager = new LogManager();
 		
 		protected OboutInc.Postback.Postback pb;
@@ -374,11 +379,11 @@ namespace RalveLia.WebUI.Statistics
 
 		private void SortGridData(StatisticsActivityAppCollection list, String sortField, Boolean asc)
 		{
-			StatisticsActivityAppCollection.ActivityAppFields af = StatisticsActivityAppCollection.ActivityAppFields.TIME;
+			StatisticsActivityAppCollection.ActivityAppFields af = StatisticsActivityAppCollection.ActivityAppFields.Value;
 			switch(sortField)
 			{
-				case "Name":	af = StatisticsActivityAppCollection.ActivityAppFields.NAME;	break;
-				case "Value":	af = StatisticsActivityAppCollection.ActivityAppFields.TIME;	break;
+				case "Name":	af = StatisticsActivityAppCollection.ActivityAppFields.Name;	break;
+				case "Value":	af = StatisticsActivityAppCollection.ActivityAppFields.Value;	break;
 			}
 
 			list.Sort(af, asc);

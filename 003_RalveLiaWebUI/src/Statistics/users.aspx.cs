@@ -9,7 +9,6 @@ using Common.Data;
 
 using BusinessFacade.Statistics;
 using SystemFramework;
-using SystemFramework.Microsoft;
 using RalveLia.WebUI.Base;
 
 namespace RalveLia.WebUI.Statistics
@@ -384,13 +383,13 @@ namespace RalveLia.WebUI.Statistics
 					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.User;
 					break;
 				case "On":
-					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.Total;
+					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.On;
 					break;
 				case "Active":
 					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.Active;
 					break;
 				case "Online":
-					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.Powered;
+					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.Online;
 					break;
 				case "Overtime":
 					field = StatisticsActivityUsersActivityCollection.UsersActivityAppFields.Overtime;

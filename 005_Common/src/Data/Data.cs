@@ -113,60 +113,6 @@ namespace Common.Data
 		#endregion
 	}
 
-	// -------------------------
-	// ENUM TYPES
-	// -------------------------
-	public enum StatisticsType
-	{		
-		Daily,
-		Weekly,
-		Monthly,
-		Custom,
-		None
-	};
-
-	public enum StatisticsChartType
-	{
-		DailyActivityChart,
-		DailyIEActivityChart,
-
-		WeeklyActivityChartAggregate,
-		WeeklyActivityChartOnDays,
-		WeeklyIdleTimeChart,
-		WeeklyIEActivityChartAggregate,
-
-		MontlyActivityChartAggregate,
-		MontlyActivityChartOnWeeks,
-		MontlyIdleTimeChart,
-		MontlyIEActivityChartAggregate,
-
-		CustomUserComparison,
-
-		None
-	};
-
-	public enum StatisticsViewType
-	{		
-		Area2D,
-		Area3D,
-		Column2D,
-		Column3D,
-		Pie2D,
-		Pie3D,
-		MSLine,
-		MSColumn,
-		MSColumn2D,
-		Doughnut,
-		Pipe,
-		Line,
-		None
-	};
-
-	public enum StatisticsColors
-	{		
-		H2K, H7K, H12K, H16K, H22K, H27K, H33K, H39K, H50K, H54K, H58K, H66K
-	};
-
 	/// <summary>
 	/// Static lookup tables that link report periods, chart kinds, view styles, chart file names
 	/// and colours. It also holds the program-name table and the list of idle program names.

@@ -58,7 +58,7 @@ namespace RalveLia.WebUI.Statistics.Print
 				
 				
 				// Default order is user name A to Z.
-				this.SortField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.UserName.ToString();
+				this.SortField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.User.ToString();
 				this.SortAscending = true;
 				this.BindGrid();
 			}
@@ -150,18 +150,18 @@ namespace RalveLia.WebUI.Statistics.Print
 		private void SortGridData(Common.Data.StatisticsActivityUsersActivityCollection list, string sortField, bool asc)
 		{
 			// Unknown sort expressions fall back to UserName.
-			Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields rField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.UserName;
+			Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields rField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.User;
 			
 			switch(sortField)
 			{
 
 				case "User":
-					rField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.UserName ;
+					rField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.User ;
 					break;
 				
 				// The "On" sort expression maps to the Total field, not a field named On.
 				case "On":
-					rField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.Total ;
+					rField = Common.Data.StatisticsActivityUsersActivityCollection.UsersActivityAppFields.On ;
 					break;
 
 				case "Active":

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using SystemFramework;
-using SystemFramework.Microsoft;
 
 namespace RalveLia.WebUI.UI.UserControls
 {
