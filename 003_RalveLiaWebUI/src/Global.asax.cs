@@ -28,17 +28,17 @@ namespace RalveLia.WebUI
 
 			try 
 			{
-				string demoreg = ApplicationConfiguration.LogDirectory + "\\DemoUser(MachineName)";
+				string demoreg = Path.Combine(ApplicationConfiguration.LogDirectory, "DemoUser(MachineName)");
 
 				if (Directory.Exists(demoreg))
 				{
 					foreach (string newLog in Directory.GetFiles(demoreg))
-						if (!newLog.StartsWith("p"))
+						if (!Path.GetFileName(newLog).StartsWith("p"))
 						{
-							File.Copy(newLog, demoreg + "\\log_" +
+							File.Copy(newLog, Path.Combine(demoreg, "log_" +
 								DateTime.Today.Year.ToString() + "_" +
 								DateTime.Today.Month.ToString().PadLeft(2, '0') + "_" +
-								DateTime.Today.Day.ToString().PadLeft(2, '0') + ".xml", true);
+								DateTime.Today.Day.ToString().PadLeft(2, '0') + ".xml"), true);
 							break;
 						} // for
 				} // if
