@@ -7,7 +7,7 @@ namespace Tests
 	/// <summary>
 	/// Activity logs written by the tests (../shared/LOGFORMAT.md) in a temporary LogDirectory that
 	/// the data layer of this process reads. Week of Monday 2 November 2026; working hours 9-17.
-	/// alice(PC1): Mon 8-9, 18 (overtime) and 9; Tue 17 (the last working hour); Sat 10.
+	/// alice(PC1): Mon 8, 9 and 18 (overtime); Tue 17 (the last working hour); Sat 10; Mon 30 November.
 	/// bob(PC2): Mon 10. carol(PC3): one log in October only.
 	/// </summary>
 	public static class TestLogs
@@ -33,6 +33,7 @@ namespace Tests
 				"<h h='17' a='60' i='30' o='0'><alog app='Microsoft Office Excel' hits='30'/><alog app='logon.scr' hits='30'/>" +
 				"<dlog src='Microsoft Office Excel' doc='C:\\sheet.xls' hits='30'/></h>");
 			Write("alice(PC1)", Monday.AddDays(5), "10:00", "10:40", "<h h='10' a='40' i='0' o='0'><alog app='Notepad' hits='40'/></h>");
+			Write("alice(PC1)", new DateTime(2026, 11, 30), "10:00", "10:59", "<h h='10' a='60' i='0' o='0'><alog app='Notepad' hits='60'/></h>");
 			Write("bob(PC2)", Monday, "10:00", "10:59", "<h h='10' a='60' i='30' o='0'><alog app='Microsoft Office Word' hits='30'/><alog app='idle' hits='30'/></h>");
 			Write("carol(PC3)", new DateTime(2026, 10, 1), "10:00", "10:10", "<h h='10' a='10' i='0' o='0'><alog app='Notepad' hits='10'/></h>");
 		}
