@@ -62,7 +62,7 @@ namespace Tests
 			get { return Path.Combine(Root, "App_Data", "Logs"); }
 		}
 
-		private static int FreePort()
+		public static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
