@@ -37,8 +37,9 @@ namespace Tests
 		public void DemoLogIsCopiedToTodaysNameAtStart()
 		{
 			DateTime today = DateTime.Today;
-			Assert.True(File.Exists(Path.Combine(site.LogDirectory, "DemoUser(MachineName)",
-				string.Format("log_{0}_{1:00}_{2:00}.xml", today.Year, today.Month, today.Day))));
+			string demo = Path.Combine(site.LogDirectory, "DemoUser(MachineName)");
+			Assert.Equal(File.ReadAllText(Path.Combine(demo, "log_2026_12_11.xml")),
+				File.ReadAllText(Path.Combine(demo, string.Format("log_{0}_{1:00}_{2:00}.xml", today.Year, today.Month, today.Day))));
 		}
 
 		[Fact]
@@ -69,7 +70,7 @@ namespace Tests
 		[Fact]
 		public void LoggedInStartPageGoesToTheUsersActivity()
 		{
-			Response response = new Client(site).Login("admin", "admin").Get("Default.aspx");
+			Response response = new Client(site).Login("admin", "admin").Get("default.aspx");
 			Assert.Equal(HttpStatusCode.Found, response.StatusCode);
 			Assert.EndsWith("Statistics/users.aspx", response.Location);
 		}

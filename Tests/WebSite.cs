@@ -27,6 +27,7 @@ namespace Tests
 			string config = Path.Combine(Root, "web.config");
 			File.WriteAllText(config, File.ReadAllText(config).Replace("</configuration>",
 				"<location path=\"testlogin.aspx\"><system.web><authorization><allow users=\"*\" /></authorization></system.web></location></configuration>"));
+			TestLogs.WriteAll(LogDirectory);
 			pidFile = Path.Combine(Root, "App_Data", "pids");
 			ProcessStartInfo start = new ProcessStartInfo("bash", Path.Combine(TestSite.Root, "run.sh"));
 			start.UseShellExecute = false;
@@ -129,9 +130,23 @@ namespace Tests
 			return Send(path, null);
 		}
 
-		public Response Post(string path, string form)
+		/// <summary>
+		/// Posts the page back as its form would: the hidden fields of the page's last answer,
+		/// the control that raised the event and the given fields ("name", "value", ...).
+		/// </summary>
+		public Response PostBack(string path, Response page, string eventTarget, params string[] fields)
 		{
-			return Send(path, form);
+			StringBuilder form = new StringBuilder("__EVENTTARGET=" + Uri.EscapeDataString(eventTarget) + "&__EVENTARGUMENT=");
+			foreach (System.Text.RegularExpressions.Match hidden in System.Text.RegularExpressions.Regex.Matches(page.Body,
+				"<input type=\"hidden\" name=\"(__VIEWSTATE\\w*|__EVENTVALIDATION)\" id=\"\\w*\" value=\"([^\"]*)\""))
+			{
+				form.Append("&" + hidden.Groups[1].Value + "=" + Uri.EscapeDataString(hidden.Groups[2].Value));
+			}
+			for (int i = 0; i < fields.Length; i += 2)
+			{
+				form.Append("&" + Uri.EscapeDataString(fields[i]) + "=" + Uri.EscapeDataString(fields[i + 1]));
+			}
+			return Send(path, form.ToString());
 		}
 
 		private Response Send(string path, string form)

@@ -32,7 +32,10 @@ namespace RalveLia.WebUI
 
 				if (Directory.Exists(demoreg))
 				{
-					foreach (string newLog in Directory.GetFiles(demoreg))
+					string[] logs = Directory.GetFiles(demoreg);
+					// The oldest log first, as Windows lists them, so today's copy is never copied onto itself.
+					Array.Sort(logs);
+					foreach (string newLog in logs)
 						if (!Path.GetFileName(newLog).StartsWith("p"))
 						{
 							File.Copy(newLog, Path.Combine(demoreg, "log_" +
