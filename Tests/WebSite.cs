@@ -132,11 +132,12 @@ namespace Tests
 
 		/// <summary>
 		/// Posts the page back as its form would: the hidden fields of the page's last answer,
-		/// the control that raised the event and the given fields ("name", "value", ...).
+		/// the control that raised the event and the given fields ("name", "value", ...), among
+		/// them __EVENTARGUMENT when the event has one.
 		/// </summary>
 		public Response PostBack(string path, Response page, string eventTarget, params string[] fields)
 		{
-			StringBuilder form = new StringBuilder("__EVENTTARGET=" + Uri.EscapeDataString(eventTarget) + "&__EVENTARGUMENT=");
+			StringBuilder form = new StringBuilder("__EVENTTARGET=" + Uri.EscapeDataString(eventTarget));
 			foreach (System.Text.RegularExpressions.Match hidden in System.Text.RegularExpressions.Regex.Matches(page.Body,
 				"<input type=\"hidden\" name=\"(__VIEWSTATE\\w*|__EVENTVALIDATION)\" id=\"\\w*\" value=\"([^\"]*)\""))
 			{

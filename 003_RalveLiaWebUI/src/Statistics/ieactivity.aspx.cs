@@ -210,6 +210,7 @@ namespace RalveLia.WebUI.Statistics
 		{
 			if (Session["CUserName"] == null)
 				Session["CUserName"] = "";
+			nMaxTime = 0;
 			FillDataGridIE(dtStart, dtEnd, Session["CUserName"].ToString(), includeSat, includeSun);
 		}
 

@@ -193,6 +193,7 @@ namespace RalveLia.WebUI.Statistics
 			if (Session["CUserName"] == null)
 				Session["CUserName"] = "";
 
+			nMaxTime = 0;
 			this.FillDataGridMS(dtStart, dtEnd, Session["CUserName"].ToString(),includeSat, includeSun);
 		}
 	

@@ -249,6 +249,7 @@ namespace RalveLia.WebUI.Statistics
 			if(Session["CUserName"] == null)
 				Session["CUserName"] = "";
 
+			strXmlSTD = logManager.GetActivitySTDOvertimeChartXML(dtStart, dtEnd, Session["CUserName"].ToString(), includeSat, includeSun, int.Parse(Session["CWorkStart"].ToString()), int.Parse(Session["CWorkEnd"].ToString()));
 			strXmlSW = logManager.GetActivitySWChartXML(dtStart, dtEnd, Session["CUserName"].ToString(), includeSat, includeSun , int.Parse(Session["CWorkStart"].ToString()) , int.Parse(Session["CWorkEnd"].ToString()));
 
 			FillDataGridApp(dtStart, dtEnd, Session["CUserName"].ToString(), includeSat, includeSun , int.Parse(Session["CWorkStart"].ToString()) , int.Parse(Session["CWorkEnd"].ToString()));

@@ -85,6 +85,20 @@ namespace RalveLia.WebUI.Statistics
 				FillDdlPeriod(); 
 				if (Session["CTime"] != null)
 					ddlTime.SelectedValue = Session["CTime"].ToString();
+				if (Session["CISat"] != null)
+					chkSat.Checked = bool.Parse(Session["CISat"].ToString());
+				else
+				{
+					chkSat.Checked = false;
+					Session["CISat"] = chkSat.Checked;
+				}
+				if (Session["CISun"] != null)
+					chkSun.Checked = bool.Parse(Session["CISun"].ToString());
+				else
+				{
+					chkSun.Checked = false;
+					Session["CISun"] = chkSun.Checked;
+				}
 				SortAscending = false;
 			}
 			else
@@ -365,6 +379,7 @@ namespace RalveLia.WebUI.Statistics
 		{
 			this.Session["CDateStart"] = GetPeriodStartDate();
 			this.Session["CDateEnd"] = GetPeriodEndDate();
+			Session["CChkOvertime"] = chkOvertime.Checked;
 
 			this.RegisterStartupScript("1","<script>window.open('.\\\\Print\\\\runtime.aspx','_blank'," + 
 					"'width=700,height=750,status=no,resizable=yes, toolbar=no, titlebar=no, scrollbars=yes')</script>");

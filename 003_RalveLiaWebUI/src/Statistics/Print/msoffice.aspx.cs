@@ -82,7 +82,7 @@ namespace RalveLia.WebUI.Statistics.Print
 		/// the contents of this method with the code editor.
 		/// </summary>
 		private void InitializeComponent()
-		{this.DataGridPrint.SortCommand += new DataGridSortCommandEventHandler(this.DataGridPrint_SortCommand);this.Load += new System.EventHandler(this.Page_Load);
+		{this.DataGridPrint.SortCommand += new DataGridSortCommandEventHandler(this.DataGridPrint_SortCommand);this.DataGridPrint.ItemDataBound += new DataGridItemEventHandler(this.DataGridPrint_ItemDataBound);this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
 	

@@ -183,6 +183,7 @@ namespace RalveLia.WebUI.UI.Statistics
 				Session["CUserName"]="";
 
 			strXmlSW = logManager.GetActivitySWChartXML(dtStart, dtEnd, Session["CUserName"].ToString(), bool.Parse(Session["CISat"].ToString()), bool.Parse(Session["CISun"].ToString()));
+			strXmlSTD = logManager.GetActivitySTDChartXML(dtStart, dtEnd, Session["CUserName"].ToString(), bool.Parse(Session["CISat"].ToString()), bool.Parse(Session["CISun"].ToString()));
 			strXmlPie = logManager.GetActivityAppChartXML(dtStart, dtEnd, Session["CUserName"].ToString(), bool.Parse(Session["CISat"].ToString()), bool.Parse(Session["CISun"].ToString()));
 
 			FillDataGridApp(dtStart, dtEnd, Session["CUserName"].ToString(), bool.Parse(Session["CISat"].ToString()), bool.Parse(Session["CISun"].ToString()) );

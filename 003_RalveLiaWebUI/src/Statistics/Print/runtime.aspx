@@ -1,0 +1,26 @@
+<%@ Page language="c#" Codebehind="runtime.aspx.cs" AutoEventWireup="false" Inherits="RalveLia.WebUI.Statistics.Print.runtime" %>
+<!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN">
+<html>
+	<head>
+		<title>RalveLia - Print</title>
+		<link href="../../styles/styles.css" type="text/css" rel="stylesheet">
+	</head>
+	<body>
+		<form id="Form1" method="post" runat="server">
+			<p><asp:Image id="Image1" runat="server" ImageUrl="../../images/logo.gif"></asp:Image>
+				<asp:HyperLink id="PrintButton" runat="server" NavigateUrl="javascript:window.print()">Print</asp:HyperLink></p>
+			<h2><asp:Label id="lblChartType" runat="server"></asp:Label></h2>
+			<p><asp:Label id="lblDate" runat="server"></asp:Label></p>
+			<p><asp:Label id="lblTimePeriod" runat="server"></asp:Label></p>
+			<p><asp:Label id="lblUser" runat="server"></asp:Label></p>
+			<asp:DataGrid id="DataGridPrint" runat="server" AutoGenerateColumns="False" CssClass="grid" AllowSorting="True">
+				<Columns>
+					<asp:BoundColumn DataField="Name" SortExpression="Name"></asp:BoundColumn>
+					<asp:BoundColumn DataField="Value" SortExpression="Value"></asp:BoundColumn>
+					<asp:BoundColumn DataField="Hours" SortExpression="Hours"></asp:BoundColumn>
+					<asp:BoundColumn DataField="Percentage" SortExpression="Percentage"></asp:BoundColumn>
+				</Columns>
+			</asp:DataGrid>
+		</form>
+	</body>
+</html>
