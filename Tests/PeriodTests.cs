@@ -17,6 +17,14 @@ namespace Tests
 		private readonly LogManager logManager = new LogManager();
 
 		[Fact]
+		public void ApplicationPerDayChartHasTheHoursOfEachDay()
+		{
+			string xml = logManager.GetActivityAppPerDayChartXML(TestLogs.Monday, TestLogs.Sunday, "alice(PC1)");
+			Assert.Contains("<categories><category name='11.02' /><category name='11.03' />", xml);
+			Assert.Contains("seriesname='Microsoft Excel'><set value='0' /><set value='0.5' /><set value='0' /><set value='0' /><set value='0' /><set value='0' /><set value='0' /></dataset>", xml);
+		}
+
+		[Fact]
 		public void PeriodListsGoBackFromTheNewestLog()
 		{
 			Assert.Equal(new string[] { "11/30/2026", "11/7/2026", "11/3/2026", "11/2/2026" }, Strings(logManager.GetLogDaysForUser("alice(PC1)")));
