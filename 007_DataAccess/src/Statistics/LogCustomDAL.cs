@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Xml;
 using Common;
@@ -37,11 +36,7 @@ namespace DataAccess.Statistics
 				dataset.SetAttribute("color", StatisticsData.GetStatisticsColor((StatisticsColors)(u * 7)).Replace("#", ""));
 				foreach (string app in logData1.arrApplications)
 				{
-					int index = logs[u].arrApplications.IndexOf(app);
-					double value = index < 0 ? 0 : yValue == YAxisValue.Percentage
-						? Math.Round(100 * (int)logs[u].arrAppHits[index] / (float)logs[u].nTotalHits, 1)
-						: Math.Round((int)logs[u].arrAppHits[index] * logs[u].nTotalTime / (float)logs[u].nTotalHits / 60, 1);
-					((XmlElement)dataset.AppendChild(doc.CreateElement("set"))).SetAttribute("value", value.ToString().Replace(",", "."));
+					((XmlElement)dataset.AppendChild(doc.CreateElement("set"))).SetAttribute("value", LogDailyDAL.GetChartValue(logs[u], app, yValue));
 				}
 			}
 			return doc.InnerXml.Replace("\"", "'");

@@ -49,16 +49,24 @@ namespace DataAccess.Statistics
 				{
 					continue;
 				}
-				DayLog log = new DayLog();
-				log.Day = day;
-				log.FileName = Path.GetFileName(file);
-				XmlDocument doc = new XmlDocument();
-				doc.XmlResolver = null;
-				doc.Load(file);
-				log.Root = doc.DocumentElement;
-				logs.Add(log);
+				logs.Add(LoadLog(file));
 			}
 			return logs;
+		}
+
+		/// <summary>
+		/// One raw log file: its day, its bare name and its root element.
+		/// </summary>
+		public static DayLog LoadLog(string file)
+		{
+			DayLog log = new DayLog();
+			log.Day = GetLogDay(file);
+			log.FileName = Path.GetFileName(file);
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.Load(file);
+			log.Root = doc.DocumentElement;
+			return log;
 		}
 
 		public static ArrayList ReadLogs(string userName, System.DateTime day)
@@ -416,13 +424,7 @@ namespace DataAccess.Statistics
 			{
 				return;
 			}
-			DayLog log = new DayLog();
-			log.Day = GetLogDay(logFileName);
-			log.FileName = logFileName;
-			XmlDocument raw = new XmlDocument();
-			raw.XmlResolver = null;
-			raw.Load(rawFile);
-			log.Root = raw.DocumentElement;
+			DayLog log = LoadLog(rawFile);
 			LogData logData = GetLogData(new ArrayList(new DayLog[] { log }));
 
 			XmlDocument doc = new XmlDocument();

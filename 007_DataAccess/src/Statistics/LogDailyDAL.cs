@@ -87,14 +87,23 @@ namespace DataAccess.Statistics
 				dataset.SetAttribute("color", StatisticsData.GetStatisticsColor((StatisticsColors)(i % 11)).Replace("#", ""));
 				foreach (LogData logData in periods)
 				{
-					int index = logData.arrApplications.IndexOf(app);
-					double value = index < 0 ? 0 : yValue == YAxisValue.Percentage
-						? Math.Round(100 * (int)logData.arrAppHits[index] / (float)logData.nTotalHits, 1)
-						: Math.Round((int)logData.arrAppHits[index] * logData.nTotalTime / (float)logData.nTotalHits / 60, 1);
-					((System.Xml.XmlElement)dataset.AppendChild(doc.CreateElement("set"))).SetAttribute("value", value.ToString().Replace(",", "."));
+					((System.Xml.XmlElement)dataset.AppendChild(doc.CreateElement("set"))).SetAttribute("value", GetChartValue(logData, app, yValue));
 				}
 			}
 			return doc.InnerXml.Replace("\"", "'");
+		}
+
+		/// <summary>
+		/// The chart value of a program in the log data: its share of the hits in percent, or its
+		/// share of the time in hours, to one decimal; 0 when the program is not there.
+		/// </summary>
+		public static string GetChartValue(LogData logData, string app, YAxisValue yValue)
+		{
+			int index = logData.arrApplications.IndexOf(app);
+			double value = index < 0 ? 0 : yValue == YAxisValue.Percentage
+				? Math.Round(100 * (int)logData.arrAppHits[index] / (float)logData.nTotalHits, 1)
+				: Math.Round((int)logData.arrAppHits[index] * logData.nTotalTime / (float)logData.nTotalHits / 60, 1);
+			return value.ToString().Replace(",", ".");
 		}
 
 		/// <summary>

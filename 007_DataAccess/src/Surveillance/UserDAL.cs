@@ -36,11 +36,10 @@ namespace DataAccess.Surveillance
 				string[] files = LogDAL.GetLogFiles(uid);
 				if (files.Length > 0)
 				{
-					System.DateTime day = LogDAL.GetLogDay(files[files.Length - 1]);
-					ArrayList logs = LogDAL.ReadLogs(uid, day);
-					user.LastRecord = Common.Utils.DateTime.GetStringFromDateTime(day) + " " +
-						((DayLog)logs[0]).Root.GetAttribute(Common.Constants.XML_LOG_ATTNAME_END_TIME);
-					if (day == System.DateTime.Today)
+					DayLog newest = LogDAL.LoadLog(files[files.Length - 1]);
+					user.LastRecord = Common.Utils.DateTime.GetStringFromDateTime(newest.Day) + " " +
+						newest.Root.GetAttribute(Common.Constants.XML_LOG_ATTNAME_END_TIME);
+					if (newest.Day == System.DateTime.Today)
 					{
 						user.Status = SurveillanceUserStatus.Monitoring;
 					}
