@@ -154,6 +154,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PrintViewOfLastWeekEndsOnItsSunday()
+		{
+			Client client = new Client(site).Login("admin", "admin");
+			Response page = client.PostBack("Statistics/users.aspx", client.Get("Statistics/users.aspx"), "ddlTime", "ddlTime", "11");
+			client.PostBack("Statistics/users.aspx", page, "", "btnPrintVer", "Printable version", "ddlTime", "11");
+			DateTime monday = DateTime.Today.AddDays(-((int)DateTime.Today.DayOfWeek + 6) % 7 - 7);
+			string period = Regex.Match(client.Get("Statistics/Print/users.aspx").Body, "id=\"lblTimePeriod\">([^<]*)<").Groups[1].Value;
+			Assert.EndsWith(" " + monday.ToString("M/d/yyyy") + " - " + monday.AddDays(6).ToString("M/d/yyyy"), period);
+		}
+
+		[Fact]
 		public void UserChosenInTheTreeIsThePagesUser()
 		{
 			string body = Cells(Analyst("bob(PC2)").Get("Statistics/runtime.aspx").Body);

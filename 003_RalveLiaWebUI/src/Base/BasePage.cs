@@ -107,10 +107,12 @@ namespace RalveLia.WebUI.Base
 		/// </summary>
 		protected DateTime GetPeriodEndDate()
 		{
-			// "0" (yesterday) ends yesterday and "9" ends at the user's chosen date. Every other
-			// code ends today, including "11", even though Refresh ends last week on Sunday.
+			// "0" (yesterday) ends yesterday, "9" ends at the user's chosen date and "11" ends last
+			// week on Sunday, as in Refresh. Every other code ends today.
 			if (ddlTime.SelectedValue == "0")
 				return DateTime.Today.AddDays(-1);
+			else if (ddlTime.SelectedValue == "11")
+				return GetLastWeekEnd(DateTime.Today);
 			else if (ddlTime.SelectedValue == "9")
 				return (DateTime)Session["CDateTo"];
 			else

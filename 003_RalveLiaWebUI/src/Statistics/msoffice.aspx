@@ -40,8 +40,8 @@
 							<Columns>
 								<asp:TemplateColumn><ItemTemplate>&nbsp;</ItemTemplate></asp:TemplateColumn>
 								<asp:HyperLinkColumn DataTextField="Name" SortExpression="Name"></asp:HyperLinkColumn>
-								<asp:BoundColumn DataField="Value" SortExpression="Value"></asp:BoundColumn>
-								<asp:BoundColumn DataField="Hours"></asp:BoundColumn>
+								<asp:BoundColumn DataField="Value"></asp:BoundColumn>
+								<asp:BoundColumn DataField="Hours" SortExpression="Value"></asp:BoundColumn>
 								<asp:TemplateColumn><ItemTemplate>
 									<asp:Panel id="pnlBar" runat="server" Height="10px"></asp:Panel>
 								</ItemTemplate></asp:TemplateColumn>
