@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Net;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -30,11 +33,16 @@ namespace Tests
 			return rights == "0" ? page : admin.PostBack("Administration/newaccount.aspx", page, "rblRights$" + (rights == "2" ? 1 : 2), "rblRights", rights);
 		}
 
-		private void CreateAccount(string login, string password, string rights, string rightsField, string rightsValue)
+		private Response PostAccount(string login, string password, string rights, string rightsField, string rightsValue)
 		{
-			Response response = admin.PostBack("Administration/newaccount.aspx", ChooseRights(rights), "", "btnCreateUser", "Create account", "txtLogin", login,
+			return admin.PostBack("Administration/newaccount.aspx", ChooseRights(rights), "", "btnCreateUser", "Create account", "txtLogin", login,
 				"txtName", "Name " + login, "txtDescription", "test", "txtPassword", password, "txtConfirmPassword", password, "chkEnabled", "on",
 				"rblRights", rights, rightsField, rightsValue);
+		}
+
+		private void CreateAccount(string login, string password, string rights, string rightsField, string rightsValue)
+		{
+			Response response = PostAccount(login, password, rights, rightsField, rightsValue);
 			Assert.Equal("accounts.aspx", response.Location.Substring(response.Location.LastIndexOf('/') + 1));
 		}
 
@@ -47,13 +55,17 @@ namespace Tests
 		public void AccountIsCreatedEditedAndDeleted()
 		{
 			CreateAccount("emma", "first", "1", "lstUsers", "bob(PC2)");
-			Assert.Contains("<td style=\"width:95px;\">emma</td><td style=\"width:95px;\">Name emma</td>", admin.Get("Administration/accounts.aspx").Body);
+			CreateAccount("o'neil", "first", "1", "lstUsers", "bob(PC2)");
+			string accounts = admin.Get("Administration/accounts.aspx").Body;
+			Assert.Contains("<td style=\"width:95px;\">emma</td><td style=\"width:95px;\">Name emma</td>", accounts);
+			Assert.Contains("o\\u0027neil ?", accounts);
 			Assert.Equal("ok", new Client(site).Get("testlogin.aspx?u=emma&p=first").Body.Trim());
 
 			Response page = admin.Get("Administration/editaccount.aspx?u=emma");
-			string stored = Regex.Match(page.Body, "id=\"txtPassword\" value=\"([^\"]*)\"").Groups[1].Value;
+			Assert.DoesNotContain(Convert.ToBase64String(SHA1.Create().ComputeHash(Encoding.Unicode.GetBytes("first"))), page.Body);
+			string unchanged = Regex.Match(page.Body, "id=\"txtPassword\" value=\"([^\"]*)\"").Groups[1].Value;
 			admin.PostBack("Administration/editaccount.aspx?u=emma", page, "", "btnSaveUser", "Save changes", "txtName", "Emma", "txtDescription", "kept",
-				"txtPassword", stored, "txtConfirmPassword", stored, "chkEnabled", "on", "rblRights", "1", "lstUsers", "bob(PC2)");
+				"txtPassword", unchanged, "txtConfirmPassword", unchanged, "chkEnabled", "on", "rblRights", "1", "lstUsers", "bob(PC2)");
 			Assert.Contains("<td style=\"width:95px;\">Emma</td>", admin.Get("Administration/accounts.aspx").Body);
 			Assert.Equal("ok", new Client(site).Get("testlogin.aspx?u=emma&p=first").Body.Trim());
 
@@ -75,7 +87,7 @@ namespace Tests
 		public void AnExistingLoginIsNotCreatedAgain()
 		{
 			int rows = AccountRows();
-			CreateAccount("admin", "other", "0", "hiddenSend", "");
+			Assert.Contains("window.alert('" + Common.TalvivexExceptions.TALVIVEX_EXCEPTION_USER_ACCOUNT_ALREADY_EXISTS + "')", PostAccount("admin", "other", "0", "hiddenSend", "").Body);
 			Assert.Equal(rows, AccountRows());
 			Assert.Equal("ok", new Client(site).Get("testlogin.aspx?u=admin&p=admin").Body.Trim());
 		}
@@ -96,6 +108,9 @@ namespace Tests
 		{
 			CreateAccount("worker", "worker", "1", "lstUsers", "alice(PC1)");
 			Response response = new Client(site).Login("worker", "worker").Get("Administration/settings.aspx");
+			Assert.Equal("norights.aspx", response.Location.Substring(response.Location.LastIndexOf('/') + 1));
+			CreateAccount("chief", "chief", "2", "hiddenSend", "chk_alice(PC1)");
+			response = new Client(site).Login("chief", "chief").Get("Administration/newaccount.aspx");
 			Assert.Equal("norights.aspx", response.Location.Substring(response.Location.LastIndexOf('/') + 1));
 		}
 
@@ -127,8 +142,12 @@ namespace Tests
 			admin.Get("Administration/groups.aspx?__pbEvent=add_node&__pbData=" + WebUtility.UrlEncode("gmus#grp1"));
 			admin.Get("Administration/groups.aspx?__pbEvent=edit_node&__pbData=" + WebUtility.UrlEncode("grp1#Sales"));
 			admin.Get("Administration/groups.aspx?__pbEvent=drop_node&__pbData=" + WebUtility.UrlEncode(bob + "#grp1"));
+			admin.Get("Administration/groups.aspx?__pbEvent=add_node&__pbData=" + WebUtility.UrlEncode("grp1#grp2"));
+			admin.Get("Administration/groups.aspx?__pbEvent=remove_node&__pbData=grp2");
 			admin.PostBack("Administration/groups.aspx", page, "btnSaveGroups");
-			Assert.Matches("<li id='grp1'[^>]*>.*Sales</span><ul><li id='" + bob + "'", admin.Get("Administration/groups.aspx").Body);
+			string body = admin.Get("Administration/groups.aspx").Body;
+			Assert.Matches("<li id='grp1'[^>]*>.*Sales</span><ul><li id='" + bob + "'", body);
+			Assert.DoesNotContain("<li id='grp2'", body);
 		}
 
 		[Fact]

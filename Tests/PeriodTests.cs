@@ -152,6 +152,22 @@ namespace Tests
 				rows += string.Join(" ", item.ApplicationName, item.ValueWeek1, item.ValueWeek2, item.ValueWeek5) + ";";
 			}
 			Assert.Contains("Notepad 0:40 0:00 1:00;", rows);
+			// the monthly type, as ReportManager passes it, loads the month's weeks
+			Assert.Equal(ReportRules.GetActivityOnWeeksReportData("alice(PC1)", november, StatisticsType.Monthly, StatisticsViewType.MSLine, YAxisValue.Hours).Count,
+				ReportManager.GetActivityOnWeeksReportData("alice(PC1)", november, "Monthly Activity On Weeks", "MS Line", "Hours").Count);
+			StatisticsActivityOnWeeksReport idle = (StatisticsActivityOnWeeksReport)ReportRules.GetIdleTimeOnWeeksReportData("alice(PC1)", november, StatisticsType.Monthly, StatisticsViewType.Line, YAxisValue.Percentage)[0];
+			Assert.Equal("12 0", idle.ValueWeek1 + " " + idle.ValueWeek5);
+		}
+
+		[Fact]
+		public void SortingByHitsLeavesTheCallersListsWhole()
+		{
+			System.Collections.ArrayList apps = new System.Collections.ArrayList { "Word", "Excel" }, hits = new System.Collections.ArrayList { 10, 30 };
+			LogData log = new LogData(apps, hits, 40, 0F, "", "", "");
+			log.SortByHits(true);
+			Assert.Equal(new object[] { "Excel", "Word" }, log.arrApplications.ToArray());
+			Assert.Equal(new object[] { "Word", "Excel" }, apps.ToArray());
+			Assert.Equal(new object[] { 10, 30 }, hits.ToArray());
 		}
 
 		[Fact]

@@ -121,6 +121,15 @@ namespace Tests
 			string documents = Cells(client.Get("Statistics/msoffice.aspx").Body);
 			Assert.Contains("|C:\\offer.doc|70|1:10", documents);
 			Assert.Contains("|C:\\sheet.xls|30|0:30", documents);
+			// sorted by name, downward: the bars still scale to the longest time
+			Assert.Contains("width:120px", SortByName(client, "Statistics/ieactivity.aspx", "dtgApp"));
+			Assert.Contains("width:77px", SortByName(client, "Statistics/msoffice.aspx", "dtgApp"));
+		}
+
+		private static string SortByName(Client client, string path, string grid)
+		{
+			Response page = client.Get(path);
+			return client.PostBack(path, page, Regex.Match(page.Body, "__doPostBack\\(&#39;(" + grid + "\\$[^&]*)&#39;").Groups[1].Value, "ddlTime", "9").Body;
 		}
 
 		[Fact]
@@ -151,6 +160,7 @@ namespace Tests
 				Assert.Contains("Print", client.PostBack("Statistics/" + pages[i] + ".aspx", page, "", "btnPrintVer", "Printable version", "ddlTime", "9").Body);
 				Assert.Contains(rows[i], Cells(client.Get("Statistics/Print/" + pages[i] + ".aspx").Body));
 			}
+			Assert.Contains(" 11/2/2026 - 11/8/2026", SortByName(client, "Statistics/Print/runtime.aspx", "DataGridPrint"));
 		}
 
 		[Fact]

@@ -170,9 +170,15 @@ namespace BusinessRules.Statistics
 				reader.XmlResolver = null;
 				// The first Read positions the reader before Load, so the document is taken from
 				// that node on.
-				reader.Read();
-				doc.Load(reader);
-				reader.Close();
+				try
+				{
+					reader.Read();
+					doc.Load(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
 				XmlElement pLogElement = (XmlElement)doc.DocumentElement.FirstChild;
 				// The cast fails if the log node contains anything other than elements, such as
 				// comments or whitespace nodes.

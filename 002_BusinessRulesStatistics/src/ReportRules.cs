@@ -308,7 +308,7 @@ namespace BusinessRules.Statistics
 			ArrayList arrMonthlyData = null;
 
 			LogData mLogData = new LogData(new ArrayList(), new ArrayList(), 0, 0F, "", "", "");
-			if(statisticsType == StatisticsType.Weekly)
+			if(statisticsType == StatisticsType.Monthly)
 			{
 				arrMonthlyData = DataAccess.Statistics.LogMonthlyDAL.GetMonthlyActivityOnWeeksProcessedData(userName, dateTime);
 				mLogData = DataAccess.Statistics.LogMonthlyDAL.GetAggregatedLogData(arrMonthlyData);
@@ -391,7 +391,7 @@ namespace BusinessRules.Statistics
 			ArrayList arrMonthlyData = null;
 
 			LogData mLogData = new LogData();
-			if(statisticsType == StatisticsType.Weekly)
+			if(statisticsType == StatisticsType.Monthly)
 			{
 				arrMonthlyData = DataAccess.Statistics.LogMonthlyDAL.GetMonthlyActivityOnWeeksProcessedData(userName, dateTime);
 				mLogData = DataAccess.Statistics.LogMonthlyDAL.GetAggregatedLogData(arrMonthlyData);

@@ -18,8 +18,14 @@ namespace SystemFramework
 		{
 			try
 			{	TextWriter twMyLogFile=new StreamWriter(ApplicationConfiguration.PathLogFile, true);	
-				twMyLogFile.WriteLine(DateTime.Now+" : "+strLog);
-				twMyLogFile.Close();
+				try
+				{
+					twMyLogFile.WriteLine(DateTime.Now+" : "+strLog);
+				}
+				finally
+				{
+					twMyLogFile.Close();
+				}
 			}
 			catch(Exception exp)
 			{

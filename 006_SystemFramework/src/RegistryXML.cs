@@ -92,10 +92,16 @@ namespace SystemFramework
 				}
     
 				XmlTextWriter xmlWriter = new XmlTextWriter(strFilePath,null);
-				xmlWriter.Formatting=Formatting.Indented;
-				doc.WriteTo(xmlWriter);
-				xmlWriter.Flush();//force flush
-				xmlWriter.Close();
+				try
+				{
+					xmlWriter.Formatting=Formatting.Indented;
+					doc.WriteTo(xmlWriter);
+					xmlWriter.Flush();//force flush
+				}
+				finally
+				{
+					xmlWriter.Close();
+				}
 			
 							
 			}

@@ -59,9 +59,9 @@ namespace BusinessFacade.Statistics
 			switch (StatisticsData.GetChartTypeFromString(statisicsType))
 			{
 				case StatisticsChartType.MontlyIdleTimeChart:
-					return ReportRules.GetIdleTimeOnWeeksReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+					return ReportRules.GetIdleTimeOnWeeksReportData(userName, dateTime, StatisticsType.Monthly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				case StatisticsChartType.MontlyActivityChartOnWeeks:
-					return ReportRules.GetActivityOnWeeksReportData(userName, dateTime, StatisticsType.Weekly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
+					return ReportRules.GetActivityOnWeeksReportData(userName, dateTime, StatisticsType.Monthly, StatisticsData.GetViewTypeFromString(viewType), (YAxisValue)Enum.Parse(typeof(YAxisValue), yValue));
 				default:
 					return null;
 			}

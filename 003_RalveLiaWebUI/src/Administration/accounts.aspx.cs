@@ -150,7 +150,7 @@ namespace RalveLia.WebUI.Administration
                 btnEditing.Text = strBtnEdit;
                 btnDelete = (Button)(e.Item.Cells[5].Controls[3]);
                 btnDelete.Text = strBtnDelete;
-                btnDelete.Attributes["onclick"] = "javascript: return confirm('" + strConfirmDelete + " " + System.Web.UI.DataBinder.Eval(e.Item.DataItem, "Login") + " ?');";
+                btnDelete.Attributes["onclick"] = "javascript: return confirm('" + strConfirmDelete + " " + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.UI.DataBinder.Eval(e.Item.DataItem, "Login", "{0}")) + " ?');";
             }
         }
 

@@ -16,7 +16,7 @@ namespace RalveLia.WebUI.Administration
 	public class editaccount : System.Web.UI.Page
     {
         private UserAccounts userAccounts = new UserAccounts();
-        private static Tree oTree = new Tree();
+        private Tree oTree = new Tree();
         public String strPageHeader = "Administrative User Accounts";
 
         protected System.Web.UI.WebControls.ImageButton btnCancel;
@@ -115,9 +115,11 @@ namespace RalveLia.WebUI.Administration
                 txtDescription.Text = u.Description;
                 chkEnabled.Checked = u.Enabled;
 
-                txtPassword.Attributes.Add("value", u.Password);
-                txtConfirmPassword.Attributes.Add("value", u.Password);
-                ViewState["OldPass"] = u.Password;
+                // a stand-in for the stored password: sent back unchanged, it keeps the password
+                string strUnchanged = Guid.NewGuid().ToString("N");
+                txtPassword.Attributes.Add("value", strUnchanged);
+                txtConfirmPassword.Attributes.Add("value", strUnchanged);
+                ViewState["OldPass"] = strUnchanged;
 
                 rblRights.SelectedValue = ((int)u.Rights).ToString();
                 switch (((int)u.Rights).ToString())
@@ -236,6 +238,7 @@ namespace RalveLia.WebUI.Administration
                 {
                     Trace.Warn(ex.Message);
                     Page.RegisterStartupScript("1", "<script>window.alert('" + ex.Message + "')</script>");
+                    return;
                 }
 
 

@@ -205,7 +205,7 @@ namespace RalveLia.WebUI.Administration
                         ungroup.AppendChild(nod.ChildNodes[i]);
                     }
                 }
-                ungroup.RemoveChild(nod);
+                nod.ParentNode.RemoveChild(nod);
             }
         }
 

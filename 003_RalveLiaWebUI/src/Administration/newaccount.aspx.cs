@@ -47,7 +47,7 @@ namespace RalveLia.WebUI.Administration
 		protected System.Web.UI.WebControls.Literal TreeView;
 
 		private UserAccounts userAccounts = new UserAccounts();
-		private static obout_ASPTreeView_2_NET.Tree oTree = new obout_ASPTreeView_2_NET.Tree();
+		private obout_ASPTreeView_2_NET.Tree oTree = new obout_ASPTreeView_2_NET.Tree();
 
 		public string strPageHeader	= "Administrative User Accounts";
 
@@ -90,7 +90,7 @@ namespace RalveLia.WebUI.Administration
 			{}
 			
 			// instantiate and check if it's an administrator that is logged on
-			if(Session["CRights"] == null || Session["CRights"].ToString() == UserRights.User.ToString())
+			if(Session["CRights"] == null || Session["CRights"].ToString() != UserRights.Admin.ToString())
 			{
 				Response.Redirect("norights.aspx");
 			}
@@ -222,6 +222,7 @@ namespace RalveLia.WebUI.Administration
 				{
 					Trace.Warn(ex.Message);
 					this.Page.RegisterStartupScript("1","<script>window.alert('" + ex.Message + "')</script>");
+					return;
 				}
 
 

@@ -28,7 +28,7 @@ namespace RalveLia.WebUI.Statistics
 
 		protected System.Web.UI.WebControls.DataGrid dtgApp;
 
-		private static double nMaxTime = 0;
+		private double nMaxTime = 0;
 
 		protected System.Web.UI.WebControls.TextBox txtDateTo;
 		protected System.Web.UI.WebControls.TextBox txtDateFrom;
@@ -174,6 +174,7 @@ namespace RalveLia.WebUI.Statistics
 			if (appCol != null)
 			{
 				SortGridData(appCol, SortField, SortAscending);
+				foreach (StatisticsActivityApp app in appCol) nMaxTime = Math.Max(nMaxTime, app.Value);
 				dtgApp.DataSource = appCol;
 				dtgApp.DataBind();
 			}
@@ -360,7 +361,7 @@ namespace RalveLia.WebUI.Statistics
 				{
 					img.ImageUrl = "..//images//msie.jpg";
 					img.ToolTip = "Internet Explorer";
-					if (strURL.IndexOf("http://") !=0 &&  strURL.IndexOf(":\\") == -1)
+					if (strURL.IndexOf("http://") !=0 && strURL.IndexOf("https://") !=0 &&  strURL.IndexOf(":\\") == -1)
 						((HyperLink) e.Item.Cells[1].Controls[0]).NavigateUrl = "http://" + strURL ;
 					
 				}
@@ -401,7 +402,7 @@ namespace RalveLia.WebUI.Statistics
 				
 				{
 					img.ImageUrl = "..//images//avant.jpg";
-					if (strURL.IndexOf("http://") !=0 &&  strURL.IndexOf(":\\") == -1)
+					if (strURL.IndexOf("http://") !=0 && strURL.IndexOf("https://") !=0 &&  strURL.IndexOf(":\\") == -1)
 						((HyperLink) e.Item.Cells[1].Controls[0]).NavigateUrl = "http://" + strURL ;		
 					
 					img.ToolTip = "Avant Browser";

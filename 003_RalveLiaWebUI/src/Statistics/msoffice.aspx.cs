@@ -15,7 +15,7 @@ namespace RalveLia.WebUI.Statistics
 	/// </summary>
 	public class msoffice : BasePage
 	{
-		private static double nMaxTime = 0;
+		private double nMaxTime = 0;
 		public string strPageHeader = "Document Monitoring";
 		private BusinessFacade.Statistics.LogManager logManager = new BusinessFacade.Statistics.LogManager();
 
@@ -161,6 +161,7 @@ namespace RalveLia.WebUI.Statistics
 			if (apps != null)
 			{
 				this.SortGridData (apps, this.SortField, this.SortAscending);
+				foreach (StatisticsActivityApp app in apps) nMaxTime = Math.Max(nMaxTime, app.Value);
 				this.dtgApp.DataSource = apps;
 				this.dtgApp.DataBind();
 			}

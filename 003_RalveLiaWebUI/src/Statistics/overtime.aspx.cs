@@ -33,8 +33,8 @@ namespace RalveLia.WebUI.Statistics
 		BusinessFacade.Statistics.LogManager logManager = new LogManager ();
 
 		protected System.Web.UI.WebControls.LinkButton btnLogout;
-		public static string strXmlSTD = null;
-		public static string strXmlSW = null;
+		public string strXmlSTD = null;
+		public string strXmlSW = null;
 
 		protected System.Web.UI.WebControls.Label lblTimePeriod;
 		protected System.Web.UI.WebControls.Label lblDailyAvg;

@@ -32,7 +32,7 @@ namespace RalveLia.WebUI.Statistics
 		protected System.Web.UI.WebControls.Label lblTo;
 		protected System.Web.UI.WebControls.Label lblInclude;
 
-		private static double nMaxTime = 0;
+		private double nMaxTime = 0;
 		private static Hashtable mapPeriodAndIndex;
 
 		private class PeriodsFilter
@@ -159,6 +159,7 @@ namespace RalveLia.WebUI.Statistics
 			if(list != null)
 			{
 				SortGridData(list, SortField, SortAscending);
+				foreach (StatisticsActivityApp app in list) nMaxTime = Math.Max(nMaxTime, app.Value);
 
 				dtgApp.DataSource=list;
 				dtgApp.DataBind();
@@ -342,7 +343,7 @@ namespace RalveLia.WebUI.Statistics
 				else
 					p.BackColor = ColorTranslator.FromHtml("#B4B6C1");
 
-				p.ToolTip = e.Item.Cells[0].Text + " (" + e.Item.Cells[2].Text + " h)";
+				p.ToolTip = appName + " (" + e.Item.Cells[2].Text + " h)";
 
 				
 				// effects

@@ -489,9 +489,15 @@ namespace Common.Data
 				reader.XmlResolver = null;
 				// Read() moves past the first node before Load. Load then reads the remaining
 				// content from the reader's current position.
-				reader.Read();
-				doc.Load(reader);		
-				reader.Close();
+				try
+				{
+					reader.Read();
+					doc.Load(reader);		
+				}
+				finally
+				{
+					reader.Close();
+				}
 
 				// Get Root Node
 				XmlNode rootNode = doc.DocumentElement;			

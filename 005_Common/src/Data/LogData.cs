@@ -38,7 +38,8 @@ namespace Common.Data
                       strLogFileName;
 
         /// <summary>
-        /// The lists are stored by reference, so the sort methods below act on the caller's lists.
+        /// The lists are stored by reference; the sort methods below replace them with sorted copies
+        /// and leave the caller's lists as they are.
         /// </summary>
         public LogData(ArrayList arrApp, ArrayList arrAppHits, int totalHits, float totalTime, string startTime,
                        string endTime, string strLogFileName)
@@ -87,6 +88,8 @@ namespace Common.Data
         {
             ArrayList arrForHits = new ArrayList();
             ArrayList arrHits = (ArrayList)arrAppHits.Clone();
+            arrApplications = (ArrayList)arrApplications.Clone();
+            arrAppHits = (ArrayList)arrAppHits.Clone();
             if (reverse)
             {
                 arrHits.Sort(new HitsComparer());
@@ -102,7 +105,7 @@ namespace Common.Data
                 int j = arrAppHits.IndexOf(i);
                 arrForHits.Add(arrApplications[j]);
                 // Removing the matched pair stops a second equal count from finding the same index
-                // again. This empties the original lists, which are then replaced below.
+                // again. This empties the copies of the lists, which are then replaced below.
                 arrApplications.RemoveAt(j);
                 arrAppHits.RemoveAt(j);
             }

@@ -22,9 +22,9 @@ namespace RalveLia.WebUI.UI.Statistics
 	public class overview : BasePage
 	{
 
-		public static string strXmlSTD = null;
-		public static string strXmlPie = null;
-		public static string strXmlSW = null;
+		public string strXmlSTD = null;
+		public string strXmlPie = null;
+		public string strXmlSW = null;
 		private LogManager logManager = new LogManager();
 		public string strPageHeader = "Overview";
 

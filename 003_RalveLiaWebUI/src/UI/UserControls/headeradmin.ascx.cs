@@ -95,11 +95,11 @@ namespace RalveLia.WebUI.UI.UserControls
 			}
 			catch
 			{
-				// If translation fails, labels fall back to English; strSettings and strHelpPage
-				// may stay unset.
+				// If translation fails, labels fall back to English; strHelpPage may stay unset.
 				strMonitoredUsers = "Monitored Users";
 				strAdministrativeUserAccounts = "Administrative User Accounts";
 				strGroupManagement = "Group Management";
+				strSettings = "Settings";
 			}
 		}
 
