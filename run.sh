@@ -2,13 +2,13 @@
 # Serves the site (built beforehand with dotnet build) on 127.0.0.1:$PORT (default 8080):
 # Debian's mono-fastcgi-server4 runs the pages on 127.0.0.1:$FASTCGI_PORT (default PORT+1),
 # nginx in front of it serves the static files and passes the rest. Both run until Ctrl-C.
-# WEBROOT (default 003_RalveLiaWebUI/src) names another copy of the site; PIDFILE, when set,
+# WEBROOT (default RalveLia.WebUI/src) names another copy of the site; PIDFILE, when set,
 # gets the pids of both servers.
 set -e
 HERE="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
 FASTCGI_PORT="${FASTCGI_PORT:-$((PORT + 1))}"
-WEBROOT="$(cd "${WEBROOT:-$HERE/003_RalveLiaWebUI/src}" && pwd)"
+WEBROOT="$(cd "${WEBROOT:-$HERE/RalveLia.WebUI/src}" && pwd)"
 RUNDIR="$(mktemp -d)"
 export TMPDIR="$RUNDIR"
 USERLINE=""

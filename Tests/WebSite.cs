@@ -22,7 +22,7 @@ namespace Tests
 
 		public WebSite()
 		{
-			Copy(Path.Combine(TestSite.Root, "003_RalveLiaWebUI", "src"), Root);
+			Copy(Path.Combine(TestSite.Root, "RalveLia.WebUI", "src"), Root);
 			File.Copy(Path.Combine(TestSite.Root, "Tests", "web", "testlogin.aspx"), Path.Combine(Root, "testlogin.aspx"));
 			string config = Path.Combine(Root, "web.config");
 			File.WriteAllText(config, File.ReadAllText(config).Replace("</configuration>",

@@ -1,6 +1,6 @@
 /* Stand-in for the Windows network API (netapi32.dll: NetServerEnum, NetApiBufferFree; mpr.dll:
  * WNetOpenEnum, WNetEnumResource, WNetCloseEnum), which this machine lacks. Mono's dllmap
- * (007_DataAccess/DataAccess.dll.config) points those calls here. The network it shows holds one
+ * (DataAccess/DataAccess.dll.config) points those calls here. The network it shows holds one
  * workgroup with one workstation: this machine, by its own host name.
  * Build: gcc -shared -fPIC -o stubs/netapi/libnetapistub.so stubs/netapi/netapi.c */
 #include <stdint.h>
