@@ -50,7 +50,7 @@ namespace Tests
 		public void NetworkComputersAreWalked()
 		{
 			new UserManager().GetNetworkComputers();
-			Assert.True(DataAccess.Surveillance.NetworkResourcesDAL.WNETOE(null).Contains("\\\\" + Environment.MachineName));
+			Assert.True(DataAccess.Surveillance.NetworkResourcesDAL.EnumerateComputers(null).Contains("\\\\" + Environment.MachineName));
 		}
 	}
 }

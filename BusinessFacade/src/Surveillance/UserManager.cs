@@ -27,11 +27,11 @@ namespace BusinessFacade.Surveillance
         }
 
         /// <summary>
-        /// Nothing is returned, so any result of WNETOE is discarded here.
+        /// Nothing is returned, so any result of EnumerateComputers is discarded here.
         /// </summary>
         public void GetNetworkComputers()
         {
-            NetworkResourcesDAL.WNETOE(null);
+            NetworkResourcesDAL.EnumerateComputers(null);
         }
 
         /// <summary>

@@ -687,8 +687,7 @@ namespace Common.Data
 			switch(sortField)
 			{
 				case IEActivityFields.Domain:
-					// This comparer orders by Domain despite its name.
-					this.Sort(new UserNameComparer());
+					this.Sort(new DomainComparer());
 					break;
 				case IEActivityFields.Value:
 					this.Sort(new ValueComparer());
@@ -702,7 +701,7 @@ namespace Common.Data
 		#endregion
 
 		#region Comparers		
-		sealed class UserNameComparer: IComparer
+		sealed class DomainComparer: IComparer
 		{
 			public int Compare(object x, object y) 
 			{
@@ -778,7 +777,7 @@ namespace Common.Data
 		private float _time_over;	
 		private int   _n_days;
 
-		public StatisticsActivitySW(int Hour)
+		public StatisticsActivitySW(int Day)
 		{
 			this.TimeActive = 0;
 			this.TimeIdle   = 0;

@@ -49,14 +49,14 @@ namespace DataAccess.Surveillance
 		private static extern int WNetCloseEnum(IntPtr handle);
 
 		/// <summary>
-		/// Enumerates the resources under o (a NetResource; null for the whole network), going
+		/// Enumerates the resources under container (a NetResource; null for the whole network), going
 		/// down into every container, and gives the remote names of the computers found.
 		/// </summary>
-		public static ArrayList WNETOE(object o)
+		public static ArrayList EnumerateComputers(object container)
 		{
 			ArrayList computers = new ArrayList();
 			IntPtr handle;
-			if (WNetOpenEnum(RESOURCE_GLOBALNET, RESOURCETYPE_ANY, 0, (NetResource)o, out handle) != 0)
+			if (WNetOpenEnum(RESOURCE_GLOBALNET, RESOURCETYPE_ANY, 0, (NetResource)container, out handle) != 0)
 			{
 				return computers;
 			}
@@ -77,7 +77,7 @@ namespace DataAccess.Surveillance
 						}
 						if ((resource.Usage & RESOURCEUSAGE_CONTAINER) != 0)
 						{
-							computers.AddRange(WNETOE(resource));
+							computers.AddRange(EnumerateComputers(resource));
 						}
 					}
 					count = 1;
