@@ -62,13 +62,13 @@ namespace BusinessRules.Statistics
 
 			EleGraph = xmlDoc.CreateElement("graph");
 			xmlDoc.AppendChild(EleGraph);
-			EleGraph.SetAttribute("bgcolor","ffffff");
-			EleGraph.SetAttribute("legendboxbgcolor","ffffff");
-			EleGraph.SetAttribute("legendboxbrdrcolor","000000");
-			EleGraph.SetAttribute("canvasbgcolor","8997bb");
-			EleGraph.SetAttribute("gridbgcolor","edeef4");
-			EleGraph.SetAttribute("numdivlines","9");
-			EleGraph.SetAttribute("navbtncolor","000000");			
+			EleGraph.SetAttribute("bgcolor",StatisticsData.bgcolor);
+			EleGraph.SetAttribute("legendboxbgcolor",StatisticsData.legendboxbgcolor);
+			EleGraph.SetAttribute("legendboxbrdrcolor",StatisticsData.legendboxbrdrcolor);
+			EleGraph.SetAttribute("canvasbgcolor",StatisticsData.canvasbgcolor);
+			EleGraph.SetAttribute("gridbgcolor",StatisticsData.gridbgcolor);
+			EleGraph.SetAttribute("numdivlines",StatisticsData.numdivlines);
+			EleGraph.SetAttribute("navbtncolor",StatisticsData.navbtncolor);			
 			EleGraph.SetAttribute("xaxisname","Day");			
 			EleGraph.SetAttribute("yaxisminvalue","0");
 			EleGraph.SetAttribute("linethickness","5");

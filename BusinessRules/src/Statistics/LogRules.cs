@@ -44,14 +44,14 @@ namespace BusinessRules.Statistics
 			XmlElement graphElement = doc.CreateElement("graph");
 			XmlElement setElement;
 			doc.AppendChild(graphElement);
-			graphElement.SetAttribute("bgcolor", "ffffff");
-			graphElement.SetAttribute("legendboxbgcolor", "ffffff");
-			graphElement.SetAttribute("legendboxbrdrcolor", "000000");			
-			graphElement.SetAttribute("canvasbgcolor", "8997bb");			
-			graphElement.SetAttribute("gridbgcolor", "edeef4");			
-			graphElement.SetAttribute("numdivlines", "9");			
-			graphElement.SetAttribute("navbtncolor", "000000");			
-			graphElement.SetAttribute("areacolor", "B9C1D7");
+			graphElement.SetAttribute("bgcolor", StatisticsData.bgcolor);
+			graphElement.SetAttribute("legendboxbgcolor", StatisticsData.legendboxbgcolor);
+			graphElement.SetAttribute("legendboxbrdrcolor", StatisticsData.legendboxbrdrcolor);			
+			graphElement.SetAttribute("canvasbgcolor", StatisticsData.canvasbgcolor);			
+			graphElement.SetAttribute("gridbgcolor", StatisticsData.gridbgcolor);			
+			graphElement.SetAttribute("numdivlines", StatisticsData.numdivlines);			
+			graphElement.SetAttribute("navbtncolor", StatisticsData.navbtncolor);			
+			graphElement.SetAttribute("areacolor", StatisticsData.areacolor);
 			graphElement.SetAttribute("xaxisname", "Application");
 			switch(yValue) 
 			{
@@ -558,7 +558,7 @@ namespace BusinessRules.Statistics
 			element = doc.CreateElement("graph");
 			doc.AppendChild(element);
 			element.SetAttribute("showcanvas", "0");
-			element.SetAttribute("bgcolor", "ffffff");
+			element.SetAttribute("bgcolor", StatisticsData.bgcolor);
 			element.SetAttribute("gridbgcolor", "ffffff");
 			element.SetAttribute("showgridbg", "0");
 			element.SetAttribute("showvalues", "0");
@@ -569,7 +569,7 @@ namespace BusinessRules.Statistics
 				// Only the first 11 entries get their own slice, and the rest are summed into
 				// "Others". Because the colour counter is incremented before use, the colours
 				// start at index 1 and wrap at 11.
-				if(counterApps < 11)
+				if(counterApps < Common.Constants.PIE_CHART_ITEMS_NO)
 				{
 					elementSet = doc.CreateElement("set");
 					element.AppendChild(elementSet);
@@ -591,7 +591,7 @@ namespace BusinessRules.Statistics
 				element.AppendChild(elementSet);
 				elementSet.SetAttribute("name", "Others");
 				elementSet.SetAttribute("value", Math.Round(totalOther, 2).ToString().Replace(",","."));
-				elementSet.SetAttribute("color", "#B4B6C1");
+				elementSet.SetAttribute("color", Common.Constants.COLORS_OTHER);
 			}
 			return doc.InnerXml.ToString().Replace("\"","'");
 		}

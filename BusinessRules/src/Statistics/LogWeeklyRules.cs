@@ -61,13 +61,13 @@ namespace BusinessRules.Statistics
 			XmlElement graphElement = doc.CreateElement("graph");
 			XmlElement setElement;
 			doc.AppendChild(graphElement);
-			graphElement.SetAttribute("bgcolor", "ffffff");
-			graphElement.SetAttribute("legendboxbgcolor", "ffffff");
-			graphElement.SetAttribute("legendboxbrdrcolor", "000000");			
-			graphElement.SetAttribute("canvasbgcolor", "8997bb");			
-			graphElement.SetAttribute("gridbgcolor", "edeef4");			
-			graphElement.SetAttribute("numdivlines", "9");			
-			graphElement.SetAttribute("navbtncolor", "000000");			
+			graphElement.SetAttribute("bgcolor", StatisticsData.bgcolor);
+			graphElement.SetAttribute("legendboxbgcolor", StatisticsData.legendboxbgcolor);
+			graphElement.SetAttribute("legendboxbrdrcolor", StatisticsData.legendboxbrdrcolor);			
+			graphElement.SetAttribute("canvasbgcolor", StatisticsData.canvasbgcolor);			
+			graphElement.SetAttribute("gridbgcolor", StatisticsData.gridbgcolor);			
+			graphElement.SetAttribute("numdivlines", StatisticsData.numdivlines);			
+			graphElement.SetAttribute("navbtncolor", StatisticsData.navbtncolor);			
 			graphElement.SetAttribute("yaxisminvalue", "0");
 			graphElement.SetAttribute("linethickness", "5");
 			graphElement.SetAttribute("caption", "Weekly Idle Time");
@@ -90,7 +90,7 @@ namespace BusinessRules.Statistics
 			}
 			// i runs 1 to 7 and is compared modulo 7 to DayOfWeek, so i = 7 matches Sunday (0).
 			// The name comes from the WeekDays enum at i-1.
-			for(int i=1;i<=7;i++)
+			for(int i=1;i<=Common.Constants.WEEKDAYS;i++)
 			{
 				setElement = doc.CreateElement("set");
 				setElement.SetAttribute("name", ((WeekDays)(i-1)).ToString());
@@ -104,7 +104,7 @@ namespace BusinessRules.Statistics
 					pLogDate = new DateTime(int.Parse(brokenDate[1]),int.Parse(brokenDate[2]),int.Parse(brokenDate[3]));
 					// If several logs fall on the same weekday, the last matching one overwrites
 					// the value.
-					if ((i%7) == (int)pLogDate.DayOfWeek)
+					if ((i%Common.Constants.WEEKDAYS) == (int)pLogDate.DayOfWeek)
 					{
 						idleIndex = logData.arrApplications.IndexOf("idle");
 						if (idleIndex < 0)

@@ -123,7 +123,7 @@ namespace BusinessRules.Statistics
 				// appDay runs from 1 to 7, and appDay % 7 maps 7 to 0, which is Sunday in
 				// DayOfWeek. Days are therefore visited from Monday to Sunday. Each log matches
 				// exactly one appDay.
-				for(int appDay=1; appDay<=7; appDay++)
+				for(int appDay=1; appDay<=Common.Constants.WEEKDAYS; appDay++)
 				{
 					foreach(LogData logData in arrWeeklyData)
 					{
@@ -134,7 +134,7 @@ namespace BusinessRules.Statistics
 						string[] arrLogDate = logData.strLogFileName.Split('.')[0].Split('_');
 						DateTime logDate = new DateTime(int.Parse(arrLogDate[1]),int.Parse(arrLogDate[2]),int.Parse(arrLogDate[3]));
 
-						if(appDay % 7 == (int)logDate.DayOfWeek)
+						if(appDay % Common.Constants.WEEKDAYS == (int)logDate.DayOfWeek)
 						{							
 							// IndexOf compares string values and returns the first match. The same
 							// position is used to index arrAppHits, so the two lists must stay
@@ -226,14 +226,14 @@ namespace BusinessRules.Statistics
 				
 			objRAODReport.ApplicationName = StatisticsData.GetApplicationName("idle");
 
-			for(int appDay=1; appDay<=7; appDay++)
+			for(int appDay=1; appDay<=Common.Constants.WEEKDAYS; appDay++)
 			{
 				foreach(LogData logData in arrWeeklyData)
 				{
 					string[] arrLogDate = logData.strLogFileName.Split('.')[0].Split('_');
 					DateTime logDate = new DateTime(int.Parse(arrLogDate[1]),int.Parse(arrLogDate[2]),int.Parse(arrLogDate[3]));
 
-					if(appDay % 7 == (int)logDate.DayOfWeek)
+					if(appDay % Common.Constants.WEEKDAYS == (int)logDate.DayOfWeek)
 					{							
 						// Looks for the raw "idle" key. GetApplicationName is only used to produce
 						// the display label.

@@ -748,7 +748,7 @@ namespace Common.Data
 	{
 		public StatisticsActivitySTDArrayList()
 		{
-			for (int i = 0; i < 24; i++)
+			for (int i = 0; i < Constants.HOURS_PER_DAY; i++)
 			{
 				this.Add(new StatisticsActivitySTD(i));
 			}
@@ -762,7 +762,7 @@ namespace Common.Data
 	{
 		public StatisticsActivitySWArrayList()
 		{
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < Constants.WEEKDAYS; i++)
 			{
 				this.Add(new StatisticsActivitySW(i));
 			}

@@ -29,7 +29,7 @@ namespace DataAccess.Statistics
 		private static ArrayList GetDays(string userName, string strWeek)
 		{
 			ArrayList days = new ArrayList();
-			for (int i = 0; i < 7; i++)
+			for (int i = 0; i < Common.Constants.WEEKDAYS; i++)
 			{
 				days.Add(LogDAL.GetLogData(LogDAL.ReadLogs(userName, GetMonday(strWeek).AddDays(i))));
 			}

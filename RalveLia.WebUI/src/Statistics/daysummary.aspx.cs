@@ -283,11 +283,11 @@ namespace RalveLia.WebUI.Statistics {
 				e.Item.Cells[2].Width = Unit.Parse("60");
 				e.Item.Cells[3].Width = Unit.Parse("60");
 
-				if(e.Item.ItemIndex < 11) { 
+				if(e.Item.ItemIndex < Common.Constants.PIE_CHART_ITEMS_NO) { 
 					e.Item.Cells[0].BackColor = ColorTranslator.FromHtml(StatisticsData.GetStatisticsColor((StatisticsColors)((e.Item.ItemIndex + 1) % 11)));
 				}
 				else {					
-					e.Item.Cells[0].BackColor = ColorTranslator.FromHtml("#B4B6C1");
+					e.Item.Cells[0].BackColor = ColorTranslator.FromHtml(Common.Constants.COLORS_OTHER);
 				}
 
 				// determine if application is a document or internet type, if so it links to a detail page

@@ -353,8 +353,8 @@ namespace RalveLia.WebUI.Statistics
 
 				((HyperLink) e.Item.Cells[1].Controls[0]).ToolTip= strURL ;
 
-				if (strURL.Length > 70)
-					((HyperLink) e.Item.Cells[1].Controls[0]).Text= strURL.Remove(70,strURL.Length- 70) + "...";
+				if (strURL.Length > Constants.IEACTIVITY_URL_CHAR_NO)
+					((HyperLink) e.Item.Cells[1].Controls[0]).Text= strURL.Remove(Constants.IEACTIVITY_URL_CHAR_NO,strURL.Length- Constants.IEACTIVITY_URL_CHAR_NO) + "...";
 
 
 				if (e.Item.Cells[5].Text == BrowserType.IExplorer.ToString())

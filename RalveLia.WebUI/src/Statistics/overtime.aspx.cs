@@ -315,10 +315,10 @@ namespace RalveLia.WebUI.Statistics
 				e.Item.Cells[0].Width = Unit.Parse("10", System.Globalization.CultureInfo.InvariantCulture);
 				e.Item.Cells[1].Width = Unit.Parse("350", System.Globalization.CultureInfo.InvariantCulture);
 				
-				if(e.Item.ItemIndex < 11)
+				if(e.Item.ItemIndex < Common.Constants.PIE_CHART_ITEMS_NO)
 					e.Item.Cells[0].BackColor = System.Drawing.ColorTranslator.FromHtml(Common.Data.StatisticsData.GetStatisticsColor((Common.Data.StatisticsColors)((e.Item.ItemIndex + 1) % 11)));
 				else
-					e.Item.Cells[0].BackColor = System.Drawing.ColorTranslator.FromHtml("#B4B6C1");
+					e.Item.Cells[0].BackColor = System.Drawing.ColorTranslator.FromHtml(Common.Constants.COLORS_OTHER);
 
 				string appName = ((HyperLink)e.Item.Cells[1].Controls[0]).Text;
 				if(IsDocumentApplication(appName))

@@ -338,10 +338,10 @@ namespace RalveLia.WebUI.Statistics
 					p.Width = Unit.Parse(Math.Round(activeTime * 250 / nMaxTime, 0).ToString());
 
 
-				if(e.Item.ItemIndex < 11)
+				if(e.Item.ItemIndex < Common.Constants.PIE_CHART_ITEMS_NO)
 					p.BackColor = ColorTranslator.FromHtml(StatisticsData.GetStatisticsColor((StatisticsColors)((e.Item.ItemIndex + 1) % 11)));
 				else
-					p.BackColor = ColorTranslator.FromHtml("#B4B6C1");
+					p.BackColor = ColorTranslator.FromHtml(Common.Constants.COLORS_OTHER);
 
 				p.ToolTip = appName + " (" + e.Item.Cells[2].Text + " h)";
 

@@ -167,8 +167,8 @@ namespace RalveLia.WebUI.Statistics.Print
 				string s = e.Item.Cells[0].Text;
 				// Keeps the first 80 characters and appends "...". A 120-character address is
 				// shown as 83 characters.
-				if (s.Length > 80)
-					e.Item.Cells[0].Text = s.Remove(80, s.Length-80) + "...";
+				if (s.Length > Common.Constants.IEACTIVITY_URL_CHAR_NO_PRINT)
+					e.Item.Cells[0].Text = s.Remove(Common.Constants.IEACTIVITY_URL_CHAR_NO_PRINT, s.Length-Common.Constants.IEACTIVITY_URL_CHAR_NO_PRINT) + "...";
 			}
 		}
 

@@ -208,13 +208,13 @@ namespace RalveLia.WebUI.UI.Statistics
 				e.Item.Cells[0].Width=new Unit("10");
 				e.Item.Cells[1].Width=new Unit("350");			
 				
-				if (e.Item.ItemIndex<11)
+				if (e.Item.ItemIndex<Common.Constants.PIE_CHART_ITEMS_NO)
 				{
 					e.Item.Cells[0].BackColor = ColorTranslator.FromHtml(StatisticsData.GetStatisticsColor((Common.Data.StatisticsColors)((e.Item.ItemIndex+1)%11)));
 				}
 				else
 				{
-					e.Item.Cells[0].BackColor = ColorTranslator.FromHtml("#B4B6C1");
+					e.Item.Cells[0].BackColor = ColorTranslator.FromHtml(Common.Constants.COLORS_OTHER);
 				}
 				string applicationName = ((HyperLink)e.Item.Cells[1].Controls[0]).Text;
 				if (IsDocumentApplication(applicationName))
