@@ -97,7 +97,7 @@ namespace BusinessRules.Statistics
 			{				
 				EleSet = xmlDoc.CreateElement("set");
 				EleSet.SetAttribute("name","Week " + (i+1));
-				EleSet.SetAttribute("color",StatisticsData.GetStatisticsColor(StatisticsColors.H22K).ToString());
+				EleSet.SetAttribute("color",StatisticsData.GetStatisticsColor(StatisticsColors.H22K));
 				EleGraph.AppendChild(EleSet);				
 
 				// Idle time is found by its position in arrApplications; the hit count at the same
@@ -128,7 +128,7 @@ namespace BusinessRules.Statistics
 			}									
 			// Double quotes become single quotes so the XML can be embedded in a double-quoted
 			// string.
-			return xmlDoc.InnerXml.ToString().Replace("\"","'");
+			return xmlDoc.InnerXml.Replace("\"","'");
 		}
 		#endregion
 	}

@@ -95,7 +95,7 @@ namespace BusinessRules.Statistics
 						}
 						// The colour is picked from the application's position cast to
 						// StatisticsColors, so the order of the list decides the colour.
-						setElement.SetAttribute("color", StatisticsData.GetStatisticsColor((StatisticsColors)arrApp.IndexOf(app)).ToString());
+						setElement.SetAttribute("color", StatisticsData.GetStatisticsColor((StatisticsColors)arrApp.IndexOf(app)));
 					}
 					else
 					{
@@ -145,11 +145,11 @@ namespace BusinessRules.Statistics
 							1).ToString().Replace(",",".")); //Use "." instead os ","
 						break;
 				}
-				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.H22K).ToString());
+				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.H22K));
 			}
 			// Double quotes become single quotes so the XML can be embedded in a double-quoted
 			// string by the caller.
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 
 		/// <summary>
@@ -185,13 +185,13 @@ namespace BusinessRules.Statistics
 				foreach (XmlElement appElement in pLogElement.ChildNodes)
 				{	
 					arrApp.Add(appElement.GetAttribute("name"));
-					arrAppHits.Add(int.Parse(appElement.GetAttribute("value").ToString()));
+					arrAppHits.Add(int.Parse(appElement.GetAttribute("value")));
 				}					
 				// totalTime is parsed as an int, so a fractional time in the file makes int.Parse
 				// throw.
-				return CreateActivityChartXml(arrApp, arrAppHits, int.Parse(pLogElement.GetAttribute("totalHits").ToString()),
-					int.Parse(pLogElement.GetAttribute("totalTime").ToString()),pLogElement.GetAttribute("start").ToString(),
-					pLogElement.GetAttribute("end").ToString());
+				return CreateActivityChartXml(arrApp, arrAppHits, int.Parse(pLogElement.GetAttribute("totalHits")),
+					int.Parse(pLogElement.GetAttribute("totalTime")),pLogElement.GetAttribute("start"),
+					pLogElement.GetAttribute("end"));
 			}
 			else
 			{
@@ -280,7 +280,7 @@ namespace BusinessRules.Statistics
 				// the active value above.
 				elementSet.SetAttribute("value", Math.Round(item.TimeIdle*100/60).ToString());
 			}
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 
 		public static string CreateActivitySFDOvertime(DateTime dtStart, DateTime dtEnd, string sUserName, 
@@ -384,7 +384,7 @@ namespace BusinessRules.Statistics
 				elementDS.AppendChild(elementSet);
 				elementSet.SetAttribute("value", Math.Round(item.TimeIdle*100/60).ToString());
 			}
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 
 		/// <summary>
@@ -535,7 +535,7 @@ namespace BusinessRules.Statistics
 				element.SetAttribute("yaxismaxvalue", "10");
 			}
 
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 
 		/// <summary>
@@ -576,7 +576,7 @@ namespace BusinessRules.Statistics
 					elementSet.SetAttribute("name", item.Name);
 					elementSet.SetAttribute("value", item.Percentage.ToString().Replace(",", "."));
 					elementSet.SetAttribute("color", 
-						StatisticsData.GetStatisticsColor((StatisticsColors)(counterColor%11)).ToString());
+						StatisticsData.GetStatisticsColor((StatisticsColors)(counterColor%11)));
 					counterApps++;
 				}
 				else
@@ -593,7 +593,7 @@ namespace BusinessRules.Statistics
 				elementSet.SetAttribute("value", Math.Round(totalOther, 2).ToString().Replace(",","."));
 				elementSet.SetAttribute("color", Common.Constants.COLORS_OTHER);
 			}
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 
 		/// <summary>
@@ -661,7 +661,7 @@ namespace BusinessRules.Statistics
 					elementDS.AppendChild(elementSet);
 					elementSet.SetAttribute("value", "0");
 				}
-				return doc.InnerXml.ToString().Replace("\"","'");
+				return doc.InnerXml.Replace("\"","'");
 			}
 
 			int counter = 0;
@@ -674,7 +674,7 @@ namespace BusinessRules.Statistics
 					counter++;
 					elementDS = doc.CreateElement("dataset");
 					elementDS.SetAttribute("color",
-						StatisticsData.GetStatisticsColor((StatisticsColors)(counter%11)).ToString().Replace("#",""));
+						StatisticsData.GetStatisticsColor((StatisticsColors)(counter%11)).Replace("#",""));
 					elementDS.SetAttribute("showvalues", "0");
 					elementDS.SetAttribute("alpha", "60");
 					element.AppendChild(elementDS);
@@ -699,7 +699,7 @@ namespace BusinessRules.Statistics
 					}
 				}
 			}
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 
 		#endregion

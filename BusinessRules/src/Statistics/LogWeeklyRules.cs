@@ -94,7 +94,7 @@ namespace BusinessRules.Statistics
 			{
 				setElement = doc.CreateElement("set");
 				setElement.SetAttribute("name", ((WeekDays)(i-1)).ToString());
-				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.H22K).ToString());
+				setElement.SetAttribute("color", StatisticsData.GetStatisticsColor(StatisticsColors.H22K));
 				graphElement.AppendChild(setElement);
 				foreach (LogData logData in arrLogData)
 				{
@@ -133,7 +133,7 @@ namespace BusinessRules.Statistics
 					continue;
 				}
 			}
-			return doc.InnerXml.ToString().Replace("\"","'");
+			return doc.InnerXml.Replace("\"","'");
 		}
 	}
 }

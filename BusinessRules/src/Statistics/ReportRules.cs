@@ -81,10 +81,10 @@ namespace BusinessRules.Statistics
 					case YAxisValue.Percentage:
 						// Uses the same formula as the per-application percentage, so every row
 						// shares the same total-hits denominator.
-						objRReport.Value = System.Math.Round((float)(100 * (int)idleTotal) / logData.nTotalHits, 1).ToString().Replace(",",".");
+						objRReport.Value = System.Math.Round((float)(100 * idleTotal) / logData.nTotalHits, 1).ToString().Replace(",",".");
 						break;
 					case YAxisValue.Hours:
-						objRReport.Value = Common.Utils.DateTime.GetChartTime((((int)idleTotal * logData.nTotalTime) / (float)logData.nTotalHits) / 60F);
+						objRReport.Value = Common.Utils.DateTime.GetChartTime(((idleTotal * logData.nTotalTime) / (float)logData.nTotalHits) / 60F);
 						break;
 				}
 				objRRCollection.Add(objRReport);

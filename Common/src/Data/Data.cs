@@ -285,9 +285,7 @@ namespace Common.Data
 		/// </summary>
 		public static StringCollection GetAvailableStatisticsView(string viewType)
 		{
-			StatisticsChartType chartType;
-			chartType = StatisticsData.GetChartTypeFromString(viewType);
-			return StatisticsData.GetAvailableStatisticsView(chartType);
+			return StatisticsData.GetAvailableStatisticsView(StatisticsData.GetChartTypeFromString(viewType));
 		}
 		
 		private static string GetStringFromViewType(StatisticsViewType type)

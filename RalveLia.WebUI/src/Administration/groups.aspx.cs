@@ -59,16 +59,16 @@ namespace RalveLia.WebUI.Administration
                     switch (pb.Event)
                     {
                         case "add_node":
-                            AddNode(pb.Data.Split('#')[0].ToString(), pb.Data.Split('#')[1].ToString());
+                            AddNode(pb.Data.Split('#')[0], pb.Data.Split('#')[1]);
                             break;
                         case "edit_node":
-                            EditNode(pb.Data.Split('#')[0].ToString(), pb.Data.Split('#')[1].ToString());
+                            EditNode(pb.Data.Split('#')[0], pb.Data.Split('#')[1]);
                             break;
                         case "remove_node":
                             RemoveNode(pb.Data.ToString());
                             break;
                         case "drop_node":
-                            DropNode(pb.Data.Split('#')[0].ToString(), pb.Data.Split('#')[1].ToString());
+                            DropNode(pb.Data.Split('#')[0], pb.Data.Split('#')[1]);
                             break;
                     }
                 }

@@ -57,8 +57,8 @@ namespace RalveLia.WebUI.Statistics
 		{
 			if (pb.IsPostback) {
 				try {
-					Session ["CUserName"] = pb.Data.Split ('#') [0].ToString ();
-					Session ["CUserID"] = pb.Data.Split ('#') [1].ToString ();
+					Session ["CUserName"] = pb.Data.Split ('#') [0];
+					Session ["CUserID"] = pb.Data.Split ('#') [1];
 				} catch {} 
 				return;
 			}

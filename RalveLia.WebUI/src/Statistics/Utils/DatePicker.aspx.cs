@@ -62,7 +62,7 @@ namespace RalveLia.WebUI.Statistics.Utils
 
 			// Keeps the range ordered: a start after the end moves the end up to the start.
 			if( ((DateTime) Session["CDateFrom"]).CompareTo( (DateTime)Session["CDateTo"] )>0)
-				Session["CDateTo"] = (DateTime)Session["CDateFrom"];
+				Session["CDateTo"] = Session["CDateFrom"];
 			
 			Session["CTimeUD"]="9";
 

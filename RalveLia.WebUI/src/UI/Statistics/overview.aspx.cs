@@ -234,9 +234,7 @@ namespace RalveLia.WebUI.UI.Statistics
 
 		private void SetDate()
 		{
-			string strCategory = ddlTime.SelectedValue;
-
-			switch (strCategory)
+			switch (ddlTime.SelectedValue)
 			{
 				case "0":
 					//Yesterday
